@@ -1,0 +1,26 @@
+using UnityEngine;
+
+[System.Serializable]
+public class LuckyRound_Fire_UI : MonoBehaviour {
+		
+		public Trigger trigger =Trigger.OnClick;
+		public GameObject cam;
+		public GameObject camCL;
+		public Color color_Default_Button;
+		
+		public virtual  void OnClick () {
+		}
+		
+		/// <summary>
+		/// Fires on both press and release, since isPressed is ignored, so one tap gives two shots.
+		/// </summary>
+		public virtual  void OnPress (bool isPressed) {
+			Action();
+		}
+		
+		public virtual  void Action () {
+			StartCoroutine( ((LuckyRound_fire)cam.GetComponent(typeof(LuckyRound_fire))).Fire());
+			Debug.Log("Fire!!!");
+		}
+	
+	}

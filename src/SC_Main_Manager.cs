@@ -1,0 +1,474 @@
+using System;
+using System.Collections.Generic;
+using System.Collections;
+using Boo.Lang;
+using Boo.Lang.Runtime;
+using UnityScript.Lang;
+using UnityEngine;
+using UnityEngine.SocialPlatforms;
+
+[System.Serializable]
+public class SC_Main_Manager : MonoBehaviour
+{
+	public TextAsset ddatabase;
+	public GameObject black01;
+	public GameObject noteBook;
+	public GameObject main_SC_01;
+	public GameObject main_SC_02;
+	public GameObject main_SC_back;
+	public GameObject view_equip_H_Bullet;
+	public GameObject view_equip_H_Pendant01;
+	public GameObject view_equip_H_Pendant02;
+	public GameObject view_equip_V_Weapons;
+	public float ChangeSCTime;
+	public bool ChangeSC_T;
+	public bool ChangeSC_B_T;
+	public bool back_T;
+	public bool startGame_T;
+	public GameObject button_01;
+	public Vector3 button_01_pos;
+	public GameObject button_02;
+	public Vector3 button_02_pos;
+	public GameObject button_03;
+	public Vector3 button_03_pos;
+	public GameObject button_04;
+	public GameObject button_05;
+	public Vector3 button_05_pos;
+	public GameObject button_06;
+	public Vector3 button_06_pos;
+	public GameObject logo;
+	public float logo_i;
+	public float logo_i_i;
+	public bool ready_go_T;
+	public bool backSC_cl_T;
+	public float i;
+	public bool i_T;
+	public int point_Num;
+	public int level_Num;
+	public GameObject level;
+	public int group_Num;
+	public GameObject group;
+	public bool levelIn_T;
+	public bool view_Switch_T;
+	public int weapon_Type;
+	public int pendant01_Type;
+	public int pendant02_Type;
+	public int bullet_Type;
+	
+	public SC_Main_Manager()
+	{
+		this.logo_i_i = (float)0.1f;
+		this.backSC_cl_T = true;
+		this.i_T = true;
+		this.point_Num = (int)1;
+		this.level_Num = (int)1;
+		this.group_Num = (int)1;
+		this.weapon_Type = (int)1;
+		this.pendant01_Type = (int)1;
+		this.bullet_Type = (int)1;
+	}
+	
+	public virtual void  Start()
+	{
+		// A negative timeout keeps the screen from sleeping while the menu is open.
+		Screen.sleepTimeout = (int)-1;
+		//Init
+		noteBook = (GameObject)GameObject.Find("NoteBook");
+		ddatabase = (TextAsset)Resources.Load("Data/DATA_Data");
+		black01 = (GameObject)GameObject.Find("Black01");
+		main_SC_01 = (GameObject)GameObject.Find("Main_SC_01");
+		main_SC_02 = (GameObject)GameObject.Find("Main_SC_02");
+		main_SC_back = (GameObject)GameObject.Find("Main_BACK");
+		view_equip_H_Bullet = (GameObject)GameObject.Find("UI_View_Equip_H_Bullet_1");
+		view_equip_H_Pendant01 = (GameObject)GameObject.Find("UI_View_Equip_H_Pendant_1");
+		view_equip_H_Pendant02 = (GameObject)GameObject.Find("UI_View_Equip_H_Pendant_2");
+		view_equip_V_Weapons = (GameObject)GameObject.Find("UI_View_Equip_V_Weapon");
+		button_01 = (GameObject)GameObject.Find("Button_Start");
+		button_02 = (GameObject)GameObject.Find("Button_Info");
+		button_03 = (GameObject)GameObject.Find("Button_Exit");
+		button_04 = (GameObject)GameObject.Find("Label_TouchStart");
+		button_05 = (GameObject)GameObject.Find("Button_language");
+		button_06 = (GameObject)GameObject.Find("Button_ReadMe");
+		logo = (GameObject)GameObject.Find("Main_LOGO");
+		// The title back collider stays off until the logo has finished fading in.
+		main_SC_back.collider.enabled = false;
+		this.button_01_pos = (Vector3)button_01.transform.localPosition;
+		this.button_02_pos = (Vector3)button_02.transform.localPosition;
+		this.button_03_pos = (Vector3)button_03.transform.localPosition;
+		this.button_05_pos = (Vector3)button_05.transform.localPosition;
+		this.button_06_pos = (Vector3)button_06.transform.localPosition;
+		((UIPanelAlpha)main_SC_02.GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
+		((UIPanelAlpha)((GameObject)GameObject.Find("Label_Item")).GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
+		((UIPanelAlpha)((GameObject)GameObject.Find("Buy_Panel_Pendant")).GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
+		((UIPanelAlpha)((GameObject)GameObject.Find("Buy_Panel_Weapon")).GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
+		((UIPanelAlpha)((GameObject)GameObject.Find("Options_Panel")).GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
+		{
+			// Group panels are numbered 1 to 5 by name; View_H and Group_H use the same range.
+			int i_group = (int)1;
+			for (; i_group <= 5; i_group++)
+			{
+				((UIPanelAlpha)((GameObject)GameObject.Find(RuntimeServices.op_Addition("Group_", ((object)i_group)))).GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
+			}
+		}
+		((UIPanelAlpha)view_equip_H_Bullet.transform.Find("Label_Bullet").GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
+		((UIPanelAlpha)view_equip_H_Pendant01.transform.Find("Label_Pendant_1").GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
+		((UIPanelAlpha)view_equip_H_Pendant02.transform.Find("Label_Pendant_2").GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
+		((UIPanelAlpha)view_equip_V_Weapons.transform.Find("Label_Weapon").GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
+		((UIPanelAlpha)((GameObject)GameObject.Find("Inform_Panel")).GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
+		((UIPanelAlpha)((GameObject)GameObject.Find("Level_button_1")).GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
+		((UIPanelAlpha)((GameObject)GameObject.Find("Level_button_2")).GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
+		((UIPanelAlpha)((GameObject)GameObject.Find("Level_Group")).GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
+		// Loading_UI may be absent, so it is checked before use.
+		if ((bool)GameObject.Find("Loading_UI"))
+		{
+			((UIPanelAlpha)((GameObject)GameObject.Find("Loading_UI")).GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
+		};
+		// Coming back from gameplay, GameNotes decides whether the intro fade is skipped and
+		// whether to open the level list straight away; in_main is cleared so this happens once.
+		if ((bool)noteBook)
+		{
+			this.ready_go_T = (bool)((GameNotes)noteBook.GetComponent(typeof(GameNotes))).quit_Game_T;
+			if (((GameNotes)noteBook.GetComponent(typeof(GameNotes))).in_main)
+			{
+				this.startGame_T = true;
+				this.Main_SC2_Back_CL();
+				((GameNotes)noteBook.GetComponent(typeof(GameNotes))).in_main = false;
+			};
+		};
+	}
+	
+	public virtual void  Update()
+	{
+		this.ChangeSC();
+		this.Main_SC1_Back_CL();
+		this.black01.renderer.material.color = (Color)new Color((float)this.black01.renderer.material.color.r, (float)this.black01.renderer.material.color.g, (float)this.black01.renderer.material.color.b, (float)this.ChangeSCTime);
+	}
+	
+	public virtual void  Main_SC1_Back_CL()
+	{
+		if (this.backSC_cl_T)
+		{
+			// The per-second fade rate itself ramps from 0.1 up to just past 0.25 at 0.075 per
+			// second, so the logo starts slow and speeds up.
+			if (!(this.logo_i_i > 0.25f))
+			{
+				this.logo_i_i = (float)(this.logo_i_i + (0.075f * Time.deltaTime));
+			};
+			// Once ready_go_T is set (here or from GameNotes.quit_Game_T in Start) the logo stops
+			// fading and the back collider turns on, so a returning player skips the intro fade.
+			if (!(this.logo_i >= 1) && !this.ready_go_T)
+			{
+				this.logo_i = (float)(this.logo_i + (this.logo_i_i * Time.deltaTime));
+			}
+			else
+			{
+				this.ready_go_T = true;
+				main_SC_back.collider.enabled = true;
+			};
+			this.logo.GetComponent<UITexture>().color = (Color)new Color((float)this.logo.GetComponent<UITexture>().color.r, (float)this.logo.GetComponent<UITexture>().color.g, (float)this.logo.GetComponent<UITexture>().color.b, (float)this.logo_i);
+			this.button_04.GetComponent<UILabel>().color = (Color)new Color((float)this.button_04.GetComponent<UILabel>().color.r, (float)this.button_04.GetComponent<UILabel>().color.g, (float)this.button_04.GetComponent<UILabel>().color.b, (float)this.i);
+			// After the logo is fully shown, the touch prompt alpha i bounces between 0 and 1 at
+			// one unit per second; i_T is the direction, true meaning rising.
+			if (this.ready_go_T)
+			{
+				this.logo.GetComponent<UITexture>().color = (Color)new Color((float)this.logo.GetComponent<UITexture>().color.r, (float)this.logo.GetComponent<UITexture>().color.g, (float)this.logo.GetComponent<UITexture>().color.b, (int)1);
+				// Both branches run in the same frame, so the flag flipped by one branch is read
+				// by the next; reordering them would stall the bounce at an end.
+				if (!(this.i <= 0) && !this.i_T)
+				{
+					this.i = (float)(this.i - (float)(1 * Time.deltaTime));
+				}
+				else
+				{
+					this.i_T = true;
+				};
+				if (!(this.i >= 1) && this.i_T)
+				{
+					this.i = (float)(this.i + (float)(1 * Time.deltaTime));
+				}
+				else
+				{
+					this.i_T = false;
+				};
+			};
+		};
+	}
+	
+	/// <summary>
+	/// Slides the touch prompt down and the menu buttons left in turn, 0.1 seconds apart; the
+	/// offsets are relative, so ChangeSC must restore the saved positions before this runs again.
+	/// </summary>
+	public virtual IEnumerator  Main_Back_Anima()
+	{
+		// Stops the title logo and prompt logic while the menu is shown.
+		this.backSC_cl_T = false;
+		iTween.MoveAdd(this.button_04, new Hashtable{{"y", (float)-0.75f}, {"time", (int)1}, {"EaseType", "easeOutQuart"}});
+		iTween.MoveAdd(this.button_01, new Hashtable{{"x", (float)-1.25f}, {"time", (float)0.5f}, {"EaseType", "easeOutQuart"}});
+		yield return (object)new WaitForSeconds(0.1f);
+		iTween.MoveAdd(this.button_02, new Hashtable{{"x", (float)-1.25f}, {"time", (float)0.5f}, {"EaseType", "easeOutQuart"}});
+		yield return (object)new WaitForSeconds(0.1f);
+		iTween.MoveAdd(this.button_03, new Hashtable{{"x", (float)-1.25f}, {"time", (float)0.5f}, {"EaseType", "easeOutQuart"}});
+		yield return (object)new WaitForSeconds(0.1f);
+		iTween.MoveAdd(this.button_05, new Hashtable{{"x", (float)-1.25f}, {"time", (float)0.5f}, {"EaseType", "easeOutQuart"}});
+		iTween.MoveAdd(this.button_06, new Hashtable{{"x", (float)-1.25f}, {"time", (float)0.5f}, {"EaseType", "easeOutQuart"}});
+	}
+	
+	/// <summary>
+	/// Two-phase cross fade driven by ChangeSCTime, which also sets the Black01 overlay alpha each
+	/// frame. Phase one raises it by 10 per second to just over 1 while hiding the outgoing panel;
+	/// phase two lowers it back below 0 while fading the incoming panel in, so one switch takes
+	/// about 0.2 seconds.
+	/// </summary>
+	public virtual void  ChangeSC()
+	{
+		if (this.ChangeSC_T)
+		{
+			// back_T false means moving from the title screen to the menu panel; true means
+			// returning to the title.
+			if (!this.back_T)
+			{
+				// Finishing is detected by ChangeSCTime dropping below 0, which only happens after
+				// phase two has run, because phase one starts from exactly 0.
+				if (!(this.ChangeSCTime >= 0))
+				{
+					this.ChangeSC_T = false;
+					this.ChangeSCTime = (int)0;
+					// The buttons are put back at the positions saved in Start, undoing the
+					// offsets that Main_Back_Anima adds with MoveAdd, so repeated round trips do
+					// not drift.
+					this.button_01.transform.localPosition = new Vector3((float)this.button_01_pos.x, (float)this.button_01_pos.y, (float)this.button_01_pos.z);
+					this.button_02.transform.localPosition = new Vector3((float)this.button_02_pos.x, (float)this.button_02_pos.y, (float)this.button_02_pos.z);
+					this.button_03.transform.localPosition = new Vector3((float)this.button_03_pos.x, (float)this.button_03_pos.y, (float)this.button_03_pos.z);
+					this.button_05.transform.localPosition = new Vector3((float)this.button_05_pos.x, (float)this.button_05_pos.y, (float)this.button_05_pos.z);
+					this.button_06.transform.localPosition = new Vector3((float)this.button_06_pos.x, (float)this.button_06_pos.y, (float)this.button_06_pos.z);
+					this.back_T = true;
+				};
+				if (!(this.ChangeSCTime >= 1) && !this.ChangeSC_B_T)
+				{
+					this.ChangeSCTime = (float)(this.ChangeSCTime + (10 * Time.deltaTime));
+					((UIPanelAlpha)this.main_SC_01.GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
+				}
+				else if (!(this.ChangeSCTime <= 1))
+				{
+					this.ChangeSC_B_T = true;
+				};
+				if (!(this.ChangeSCTime <= 0) && this.ChangeSC_B_T)
+				{
+					this.ChangeSCTime = (float)(this.ChangeSCTime - (10 * Time.deltaTime));
+					((UIPanelAlpha)this.main_SC_02.GetComponent(typeof(UIPanelAlpha))).alpha = (float)((UIPanelAlpha)this.main_SC_02.GetComponent(typeof(UIPanelAlpha))).alpha + (10 * Time.deltaTime);
+				};
+			}
+			else
+			{
+				if (!(this.ChangeSCTime >= 0))
+				{
+					this.ChangeSC_T = false;
+					this.back_T = false;
+					this.ChangeSCTime = (int)0;
+					// The title back collider stays off until the logo logic turns it on again in
+					// Main_SC1_Back_CL.
+					main_SC_back.collider.enabled = false;
+					this.StartCoroutine_Auto(this.Main_Back_Anima());
+					this.back_T = false;
+				};
+				if (!(this.ChangeSCTime >= 1) && this.ChangeSC_B_T)
+				{
+					this.ChangeSCTime = (float)(this.ChangeSCTime + (10 * Time.deltaTime));
+					((UIPanelAlpha)this.main_SC_02.GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
+				}
+				else if (!(this.ChangeSCTime <= 1))
+				{
+					this.ChangeSC_B_T = false;
+				};
+				if (!(this.ChangeSCTime <= 0) && !this.ChangeSC_B_T)
+				{
+					this.ChangeSCTime = (float)(this.ChangeSCTime - (10 * Time.deltaTime));
+					((UIPanelAlpha)this.main_SC_01.GetComponent(typeof(UIPanelAlpha))).alpha = (float)((UIPanelAlpha)this.main_SC_01.GetComponent(typeof(UIPanelAlpha))).alpha + (10 * Time.deltaTime);
+				};
+			};
+		};
+	}
+	
+	/// <summary>
+	/// levelIn_T means a level list is open. Level_H runs every time, so the extra call in the
+	/// branch only adds the flag reset.
+	/// </summary>
+	public virtual void  Group_Button_CL()
+	{
+		if (this.levelIn_T)
+		{
+			Level_H();
+			this.levelIn_T = false;
+		}
+		Level_H();
+		this.StartCoroutine_Auto(this.View_H());
+		Group_H();
+		// Only the chosen group panel is shown again after all five are hidden; group 1 also
+		// refreshes its level buttons.
+		this.group = (GameObject)GameObject.Find(RuntimeServices.op_Addition("Group_", ((object)this.group_Num)));
+		((UIPanelAlpha)this.group.GetComponent(typeof(UIPanelAlpha))).alpha = (int)1;
+		if (this.group_Num == 1)
+		{
+			((UIPanelAlpha)this.group.GetComponent(typeof(UIPanelAlpha))).alpha = (int)1;
+			this.StartCoroutine_Auto(this.Level_update());
+		};
+	}
+	
+	/// <summary>
+	/// From the panel list this starts the switch back to the title and resets to group 1; from an
+	/// open level list it only steps back to the group 1 list.
+	/// </summary>
+	public virtual void  Main_SC2_Back_CL()
+	{
+		if (!this.levelIn_T)
+		{
+			this.ChangeSC_T = true;
+			Group_H();
+			this.group_Num = (int)1;
+			this.group = (GameObject)GameObject.Find(RuntimeServices.op_Addition("Group_", ((object)this.group_Num)));
+			this.StartCoroutine_Auto(this.View_H());
+		}
+		else
+		{
+			if (this.group_Num == 1)
+			{
+				this.startGame_T = true;
+				((UIPanelAlpha)((GameObject)GameObject.Find("Level_Group")).GetComponent(typeof(UIPanelAlpha))).alpha = (int)1;
+				this.StartCoroutine_Auto(this.Level_update());
+			};
+			this.levelIn_T = false;
+			Level_H();
+		};
+	}
+	
+	public virtual void  Level_H()
+	{
+		{
+			int i_level = (int)1;
+			// Only Level_button_1 and Level_button_2 exist in this range, since the bound is
+			// exclusive.
+			for (; i_level < 3; i_level++)
+			{
+				((UIPanelAlpha)((GameObject)GameObject.Find(RuntimeServices.op_Addition("Level_button_", ((object)i_level)))).GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
+			}
+		}
+	}
+	
+	public virtual IEnumerator  Level_update()
+	{
+		// Waits 0.1 seconds before refreshing so the panels shown in this frame are in place
+		// first.
+		yield return new WaitForSeconds((float)0.1f);
+		{
+			int i_update = (int)1;
+			for (; i_update < 3; i_update++)
+			{
+				((SC_Main_Button_Level)((GameObject)GameObject.Find(RuntimeServices.op_Addition("Level_", ((object)i_update)))).GetComponent(typeof(SC_Main_Button_Level))).LevelUpdata();
+			}
+		}
+	}
+	
+	public virtual void  Group_H()
+	{
+		{
+			int i_group = (int)1;
+			for (; i_group <= 5; i_group++)
+			{
+				((UIPanelAlpha)((GameObject)GameObject.Find(RuntimeServices.op_Addition("Group_", ((object)i_group)))).GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
+			}
+		}
+	}
+	
+	/// <summary>
+	/// Group 3 is the equipment view: only the pendant and bullet entries for the stored weapon
+	/// stay visible. view_Switch_T records that they were filtered, so leaving group 3 shows all
+	/// five again.
+	/// </summary>
+	public virtual IEnumerator  View_H()
+	{
+		if (this.group_Num == 3)
+		{
+			view_Switch_T = true;
+			((UIPanelAlpha)view_equip_H_Bullet.transform.Find("Label_Bullet").GetComponent(typeof(UIPanelAlpha))).alpha = (int)1;
+			((UIPanelAlpha)view_equip_H_Pendant01.transform.Find("Label_Pendant_1").GetComponent(typeof(UIPanelAlpha))).alpha = (int)1;
+			((UIPanelAlpha)view_equip_H_Pendant02.transform.Find("Label_Pendant_2").GetComponent(typeof(UIPanelAlpha))).alpha = (int)1;
+			((UIPanelAlpha)view_equip_V_Weapons.transform.Find("Label_Weapon").GetComponent(typeof(UIPanelAlpha))).alpha = (int)1;
+			// The weapon type is read from the encrypted data table and must be 1 to 5, or the
+			// Find below finds no matching object.
+			weapon_Type = UnityBuiltins.parseInt(DecryptString(UniDDatabaseCs.GetStringWhereColumnRowEquals(ddatabase, 2, 11)));
+			// Yields one frame before the loop that hides the entries.
+			yield return null;
+			{
+				int i_1 = (int)1;
+				for (; i_1 <= 5; i_1++)
+				{
+					((UIPanelAlpha)((GameObject)GameObject.Find(RuntimeServices.op_Addition("Pendant_1_Weapon_", ((object)i_1)))).GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
+					((UIPanelAlpha)((GameObject)GameObject.Find(RuntimeServices.op_Addition("Pendant_2_Weapon_", ((object)i_1)))).GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
+					((UIPanelAlpha)((GameObject)GameObject.Find(RuntimeServices.op_Addition("Bullet_Weapon_", ((object)i_1)))).GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
+				}
+			}
+			((UIPanelAlpha)((GameObject)GameObject.Find(RuntimeServices.op_Addition("Pendant_1_Weapon_", ((object)this.weapon_Type)))).GetComponent(typeof(UIPanelAlpha))).alpha = (int)1;
+			((UIPanelAlpha)((GameObject)GameObject.Find(RuntimeServices.op_Addition("Pendant_2_Weapon_", ((object)this.weapon_Type)))).GetComponent(typeof(UIPanelAlpha))).alpha = (int)1;
+			((UIPanelAlpha)((GameObject)GameObject.Find(RuntimeServices.op_Addition("Bullet_Weapon_", ((object)this.weapon_Type)))).GetComponent(typeof(UIPanelAlpha))).alpha = (int)1;
+		}
+		else
+		{
+			if (this.view_Switch_T)
+			{
+				{
+					int i_2 = (int)1;
+					for (; i_2 <= 5; i_2++)
+					{
+						((UIPanelAlpha)((GameObject)GameObject.Find(RuntimeServices.op_Addition("Pendant_1_Weapon_", ((object)i_2)))).GetComponent(typeof(UIPanelAlpha))).alpha = (int)1;
+						((UIPanelAlpha)((GameObject)GameObject.Find(RuntimeServices.op_Addition("Pendant_2_Weapon_", ((object)i_2)))).GetComponent(typeof(UIPanelAlpha))).alpha = (int)1;
+						((UIPanelAlpha)((GameObject)GameObject.Find(RuntimeServices.op_Addition("Bullet_Weapon_", ((object)i_2)))).GetComponent(typeof(UIPanelAlpha))).alpha = (int)1;
+					}
+				}
+				this.view_Switch_T = false;
+			};
+			((UIPanelAlpha)view_equip_H_Bullet.transform.Find("Label_Bullet").GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
+			((UIPanelAlpha)view_equip_H_Pendant01.transform.Find("Label_Pendant_1").GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
+			((UIPanelAlpha)view_equip_H_Pendant02.transform.Find("Label_Pendant_2").GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
+			((UIPanelAlpha)view_equip_V_Weapons.transform.Find("Label_Weapon").GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
+		};
+		if (this.group_Num == 4)
+		{
+			((UIPanelAlpha)((GameObject)GameObject.Find("Label_Item")).GetComponent(typeof(UIPanelAlpha))).alpha = (int)1;
+		}
+		else
+		{
+			((UIPanelAlpha)((GameObject)GameObject.Find("Label_Item")).GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
+		};
+		if (this.group_Num == 1)
+		{
+			if (this.startGame_T)
+			{
+				// Waits one frame before showing the level group, which runs after Start has
+				// hidden it when this follows Main_SC2_Back_CL.
+				yield return null;
+				((UIPanelAlpha)((GameObject)GameObject.Find("Level_Group")).GetComponent(typeof(UIPanelAlpha))).alpha = (int)1;
+				((UIPanelAlpha)this.group.GetComponent(typeof(UIPanelAlpha))).alpha = (int)1;
+			}
+			else
+			{
+				((UIPanelAlpha)((GameObject)GameObject.Find("Level_Group")).GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
+				((UIPanelAlpha)this.group.GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
+			};
+		}
+		else
+		{
+			((UIPanelAlpha)((GameObject)GameObject.Find("Level_Group")).GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
+		};
+		yield break;
+	}
+	
+	public virtual string DecryptString(string code)
+	{
+		return AESEncrypt.DecryptString(code);
+	}
+	
+	public virtual string EncryptString(string tx)
+	{
+		return AESEncrypt.EncryptString(tx);
+	}
+}

@@ -1,0 +1,25 @@
+using System;
+using Boo.Lang;
+using UnityScript.Lang;
+using UnityEngine;
+
+[System.Serializable]
+public class SM_destroyThisTimed : MonoBehaviour
+{
+	public float destroyTime;
+	
+	public SM_destroyThisTimed()
+	{
+		// Seconds until this object is removed; set it before Start runs.
+		this.destroyTime = (int)5;
+	}
+	
+	public virtual void  Start()
+	{
+		Destroy((UnityEngine.Object)this.gameObject, (float)this.destroyTime);
+	}
+	
+	public virtual void  Update()
+	{
+	}
+}
