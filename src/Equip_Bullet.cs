@@ -151,4 +151,75 @@ public partial class Equip_Bullet : MonoBehaviour
 	public virtual void Main()
 	{
 	}
+
+	/// <summary>
+	/// Each weapon has a table per bullet type (Data/Bullet_&lt;type&gt;_Unlock_Weapon_&lt;n&gt;);
+	/// row bullet_Num - 1 gives, encrypted, owned (column 2), equipped (column 3) and the price
+	/// (column 4).
+	/// </summary>
+	public virtual void Start()
+	{
+		ddatabase_BulletUnlock = Resources.Load("Data/Bullet_" + bullet_type + "_Unlock_Weapon_" + weapon_Num) as TextAsset;
+		ddatabase_ItemInfo = Resources.Load("Data/ITEM_Bullet_Info") as TextAsset;
+		ddatabase_Data = Resources.Load("Data/DATA_Data") as TextAsset;
+		mainManager = GameObject.Find("MainSC_Manager");
+		buy_Label = GameObject.Find("Buy_Panel_Pendant");
+		equip_Label = GameObject.Find("Equip_Panel");
+		languageSwitch = GameObject.Find("SwitchLanguage");
+		background = gameObject.transform.Find("Background").gameObject;
+		label = gameObject.transform.Find("Label").gameObject;
+		info_label = gameObject.transform.Find("Info_Label").gameObject;
+		background_Color_D = background.GetComponent<UISprite>().color;
+		unlock_T_N = int.Parse(DecryptString(UniDDatabaseCs.GetStringWhereColumnRowEquals(ddatabase_BulletUnlock, 2, bullet_Num - 1)));
+		equip_T_N = int.Parse(DecryptString(UniDDatabaseCs.GetStringWhereColumnRowEquals(ddatabase_BulletUnlock, 3, bullet_Num - 1)));
+		sellPrice = int.Parse(DecryptString(UniDDatabaseCs.GetStringWhereColumnRowEquals(ddatabase_BulletUnlock, 4, bullet_Num - 1)));
+		unlock = unlock_T_N == 1;
+		if (languageSwitch.GetComponent<LanguageSwitch>().language_T == 1)
+			label.GetComponent<UILabel>().text = bullet_Name_EN;
+		else
+		{
+			label.GetComponent<UILabel>().font = languageSwitch.GetComponent<LanguageSwitch>().cn_Font;
+			info_label.GetComponent<UILabel>().font = languageSwitch.GetComponent<LanguageSwitch>().cn_Font;
+			label.GetComponent<UILabel>().text = bullet_Name_CN;
+		}
+		UnlockUI();
+	}
+
+	/// <summary>
+	/// A purchase unlocks on the frame after Receiving(); the look follows equip_T_N, which
+	/// EquipUpdata changes.
+	/// </summary>
+	public virtual void Update()
+	{
+		UnlockUpdata();
+		UnlockUI();
+	}
+
+	/// <summary>
+	/// Empty slot: no text. Locked: grey, with the price on info_label. Owned: the scene's colour.
+	/// Equipped: highlighted, marked EQUIP.
+	/// </summary>
+	public virtual void UnlockUI()
+	{
+		if (empty_T)
+			info_label.GetComponent<UILabel>().text = string.Empty;
+		else if (!unlock)
+		{
+			info_label.GetComponent<UILabel>().text = "[FFFFFF]G[-]" + sellPrice;
+			background.GetComponent<UISprite>().color = new Color(0.4f, 0.4f, 0.4f, 1);
+		}
+		else if (equip_T_N != 0)
+		{
+			if (languageSwitch.GetComponent<LanguageSwitch>().language_T == 1)
+				info_label.GetComponent<UILabel>().text = "EQUIP";
+			else
+				info_label.GetComponent<UILabel>().text = "装备";
+			background.GetComponent<UISprite>().color = new Color(1, 0.8f, 0.2f, 1);
+		}
+		else
+		{
+			info_label.GetComponent<UILabel>().text = string.Empty;
+			background.GetComponent<UISprite>().color = background_Color_D;
+		}
+	}
 }

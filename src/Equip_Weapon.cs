@@ -115,4 +115,96 @@ public partial class Equip_Weapon : MonoBehaviour
 	public virtual void Main()
 	{
 	}
+
+	/// <summary>
+	/// The weapon's row (weapon_Num - 1) of the weapon table gives, encrypted, owned (column 2),
+	/// equipped (column 3) and the price (column 4). The locked picture stays until the weapon is
+	/// owned.
+	/// </summary>
+	public virtual void Start()
+	{
+		ddatabase_WeaponUnlock = Resources.Load("Data/WEAPONS_Unlock") as TextAsset;
+		ddatabase_Data = Resources.Load("Data/DATA_Data") as TextAsset;
+		mainManager = GameObject.Find("MainSC_Manager");
+		buy_Label = GameObject.Find("Buy_Panel_Weapon");
+		equip_Label = GameObject.Find("Equip_Panel");
+		languageSwitch = GameObject.Find("SwitchLanguage");
+		background = gameObject.transform.Find("Background").gameObject;
+		texture_Back = gameObject.transform.Find("Texture_Back").gameObject;
+		label = gameObject.transform.Find("Label").gameObject;
+		label_Locked = gameObject.transform.Find("Label_Locked").gameObject;
+		background_Color_D = background.GetComponent<UISprite>().color;
+		unlock_T_N = int.Parse(DecryptString(UniDDatabaseCs.GetStringWhereColumnRowEquals(ddatabase_WeaponUnlock, 2, weapon_Num - 1)));
+		equip_T_N = int.Parse(DecryptString(UniDDatabaseCs.GetStringWhereColumnRowEquals(ddatabase_WeaponUnlock, 3, weapon_Num - 1)));
+		sellPrice = int.Parse(DecryptString(UniDDatabaseCs.GetStringWhereColumnRowEquals(ddatabase_WeaponUnlock, 4, weapon_Num - 1)));
+		unlock = unlock_T_N == 1;
+		if (unlock)
+			texture_Back.GetComponent<UISprite>().spriteName = weapon_ID;
+		if (languageSwitch.GetComponent<LanguageSwitch>().language_T != 1)
+		{
+			equip_Text = "装备";
+			label.GetComponent<UILabel>().font = languageSwitch.GetComponent<LanguageSwitch>().cn_Font;
+		}
+		UnlockUI();
+	}
+
+	/// <summary>
+	/// A purchase unlocks on the frame after Receiving(); the look follows equip_T_N, which
+	/// EquipUpdata changes.
+	/// </summary>
+	public virtual void Update()
+	{
+		UnlockUpdata();
+		UnlockUI();
+	}
+
+	/// <summary>
+	/// Locked: grey, with the price on label_Locked. Owned: the scene's colour. Equipped:
+	/// highlighted, with equip_Text on the label.
+	/// </summary>
+	public virtual void UnlockUI()
+	{
+		if (!unlock)
+		{
+			label_Locked.GetComponent<UILabel>().text = "[FFFFFF]G[-]" + sellPrice;
+			label.GetComponent<UILabel>().text = string.Empty;
+			background.GetComponent<UISprite>().color = new Color(0.4f, 0.4f, 0.4f, 1);
+		}
+		else
+		{
+			label_Locked.GetComponent<UILabel>().text = string.Empty;
+			if (equip_T_N != 0)
+			{
+				label.GetComponent<UILabel>().text = equip_Text;
+				background.GetComponent<UISprite>().color = new Color(1, 0.8f, 0.2f, 1);
+			}
+			else
+			{
+				label.GetComponent<UILabel>().text = string.Empty;
+				background.GetComponent<UISprite>().color = background_Color_D;
+			}
+		}
+	}
+
+	/// <summary>
+	/// The five weapon buttons are named "Weapon_Button_&lt;n&gt;". Column 3 is cleared for rows
+	/// 0 to 4 and set for this weapon, so one weapon is equipped; data row 11 keeps its number.
+	/// </summary>
+	public virtual System.Collections.IEnumerator EquipUpdata()
+	{
+		for (int i = 1; i <= 5; i++)
+		{
+			GameObject.Find("Weapon_Button_" + i).GetComponent<Equip_Weapon>().equip_T_N = 0;
+			GameObject.Find("Weapon_Button_" + i).GetComponent<Equip_Weapon>().UnlockUI();
+		}
+		yield return null;
+		for (int i = 0; i <= 4; i++)
+		{
+			UniDDatabaseCs.SetStringWhereColumnRowEquals(ddatabase_WeaponUnlock, 3, i, EncryptString(0 + string.Empty));
+		}
+		UniDDatabaseCs.SetStringWhereColumnRowEquals(ddatabase_WeaponUnlock, 3, weapon_Num - 1, EncryptString(1 + string.Empty));
+		UniDDatabaseCs.SetStringWhereColumnRowEquals(ddatabase_Data, 2, 11, EncryptString(weapon_Num + string.Empty));
+		equip_T_N = 1;
+		NGUITools.PlaySound(audioClip, volume, pitch);
+	}
 }

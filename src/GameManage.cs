@@ -231,6 +231,7 @@ public class GameManage : MonoBehaviour
 		ddatabase = (TextAsset)Resources.Load("Data/DATA_Data");
 		level_Rating_ddatabase = (TextAsset)Resources.Load("Data/Level_Rating");
 		level_P_Finish_ddatabase = (TextAsset)Resources.Load("Data/LEVEL_P_Finish");
+		weapon_ddatabase = (TextAsset)Resources.Load("Data/WEAPONS_Unlock");
 		for (int num = 1; num <= 5; num++)
 		{
 			// These arrays are indexed by weapon number minus one. Each must already have at least
@@ -377,6 +378,9 @@ public class GameManage : MonoBehaviour
 			text = RuntimeServices.op_Addition(text, RuntimeServices.op_Addition(((Bullet_Ray_G)main_Bullet.GetComponent(typeof(Bullet_Ray_G))).mil_H[l], "\n"));
 		}
 		((UILabel)rangeCard_Label_Mil.GetComponent(typeof(UILabel))).text = text;
+		// The wind: one force from windList, blowing to the right (1) or the left (-1).
+		windForce = Convert.ToSingle(windList[UnityEngine.Random.Range(0, windList.length)]);
+		windDirection = UnityEngine.Random.Range(0, 2) * 2 - 1;
 		gameStart = true;
 		if ((bool)sc_Loading_UI)
 		{

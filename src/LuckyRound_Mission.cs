@@ -83,11 +83,24 @@ public class LuckyRound_Mission : MonoBehaviour
 	}
 
 	/// <summary>
-	/// This only waits 2 seconds. Game-over state is set elsewhere.
+	/// Waits 2 seconds, then shows the end with the totals; LuckyRound_Restart_UI undoes it step by
+	/// step. A second call while it is over does nothing.
 	/// </summary>
 	public virtual IEnumerator GameOver()
 	{
+		if (gameOver) yield break;
+		gameOver = true;
 		yield return new WaitForSeconds(2);
+		iTween.MoveAdd(gameOver_Back_Label, new Hashtable {{"y", -1.75f},{"time", 0.5f},{"easetype", "easeOutBack"}});
+		gameManager.GetComponent<LuckyRound_GameManage>().gameOver_T = true;
+		gameManager.GetComponent<LuckyRound_GameManage>().Panel_Hide();
+		view_Panel.GetComponent<UIPanelAlpha>().alpha = 1;
+		gameOver_UI.GetComponent<UIPanelAlpha>().alpha = 1;
+		Select_Obbs_Panel_Hide();
+		Round_Buttion_Hide();
+		label_TotalRound_Detail.GetComponent<UILabel>().text = RuntimeServices.op_Addition(round, string.Empty);
+		label_TotalSpend_Detail.GetComponent<UILabel>().text = RuntimeServices.op_Addition(spend, string.Empty);
+		label_TotalGold_Detail.GetComponent<UILabel>().text = RuntimeServices.op_Addition(gold, string.Empty);
 	}
 
 	public virtual void Round_Buttion_Show()

@@ -65,7 +65,7 @@ public class LuckyRound_Sight_UI : MonoBehaviour
 		
 		//get database.
 		data_Ddatabase = (TextAsset)Resources.Load("Data/DATA_Data");
-		language_T = (int)GaldaTorDatabaseCs.GetFloatWhereColumnRowEquals(data_Ddatabase,2,16);
+		language_T = (int)UniDDatabaseCs.GetFloatWhereColumnRowEquals(data_Ddatabase,2,16);
 
 		yield return null;
 

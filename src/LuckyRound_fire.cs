@@ -161,7 +161,7 @@ public class LuckyRound_fire : MonoBehaviour
 			// This cycles the bolt only after a shot and not while a cycle is already running. It
 			// leaves bullet_N unchanged.
 			if(fire_T && !reload_T){
-                if (gameManager_Prefab.GetComponent<LuckyRound_GameManage>().weapon_Num == 1 || gameManager_Prefab.GetComponent<LuckyRound_GameManage>().weapon_Num == 2 || gameManager_Prefab.GetComponent<GameManage>().weapon_Num == 4)
+                if (gameManager_Prefab.GetComponent<LuckyRound_GameManage>().weapon_Num == 1 || gameManager_Prefab.GetComponent<LuckyRound_GameManage>().weapon_Num == 2 || gameManager_Prefab.GetComponent<LuckyRound_GameManage>().weapon_Num == 4)
                     Rifle_Prefab.animation.CrossFade("Reload", 0.1f);
                 else if (gameManager_Prefab.GetComponent<LuckyRound_GameManage>().weapon_Num == 3 || gameManager_Prefab.GetComponent<LuckyRound_GameManage>().weapon_Num == 5)
                     Rifle_Prefab.animation.CrossFade("Reload3", 0.1f);

@@ -104,4 +104,23 @@ public partial class SC_Main_Button_Level : MonoBehaviour
     public virtual void Main()
     {
     }
+
+	/// <summary>
+	/// An unlocked level shows its name with its finished points out of its points (e.g. "3/11")
+	/// on a white background; a locked one shows its name alone, greyed. The manager's refresh
+	/// calls this on locked levels too.
+	/// </summary>
+	public virtual void LevelUpdata()
+	{
+		if (level_Unlock_T)
+		{
+			(level_Label.GetComponent(typeof(UILabel)) as UILabel).text = level_Name + " " + level_Num_P_F + "/" + level_Num_P;
+			(level_background.GetComponent(typeof(UISprite)) as UISprite).color = Color.white;
+		}
+		else
+		{
+			(level_Label.GetComponent(typeof(UILabel)) as UILabel).text = level_Name;
+			(level_background.GetComponent(typeof(UISprite)) as UISprite).color = new Color(0.4f, 0.4f, 0.4f, 1);
+		}
+	}
 }

@@ -116,4 +116,21 @@ public partial class SC_Main_Button_Level_Point : MonoBehaviour{
 		
 		return AESEncrypt.EncryptString (tx);
 	}
+
+	/// <summary>
+	/// Shows the point open: its number, the background lit, and its rating letter (1 D, 2 C,
+	/// 3 B, 4 A, 5 S; none before a finish).
+	/// </summary>
+	public void PointUpdata () {
+
+		((UILabel)point_label.GetComponent(typeof(UILabel))).text = point_Num + string.Empty;
+		((UISprite)point_background.GetComponent(typeof(UISprite))).color = Color.white;
+		string rating = string.Empty;
+		if (rating_Num == 1) rating = "D";
+		if (rating_Num == 2) rating = "C";
+		if (rating_Num == 3) rating = "B";
+		if (rating_Num == 4) rating = "A";
+		if (rating_Num == 5) rating = "S";
+		((UILabel)rating_label.GetComponent(typeof(UILabel))).text = rating;
+	}
 }

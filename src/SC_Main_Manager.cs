@@ -75,6 +75,7 @@ public class SC_Main_Manager : MonoBehaviour
 		//Init
 		noteBook = (GameObject)GameObject.Find("NoteBook");
 		ddatabase = (TextAsset)Resources.Load("Data/DATA_Data");
+		AudioListener.volume = UniDDatabaseCs.GetFloatWhereColumnRowEquals(ddatabase, 2, 18);
 		black01 = (GameObject)GameObject.Find("Black01");
 		main_SC_01 = (GameObject)GameObject.Find("Main_SC_01");
 		main_SC_02 = (GameObject)GameObject.Find("Main_SC_02");

@@ -21,6 +21,7 @@ public class VolumeSwitch : MonoBehaviour {
     public void Action(int status)
     {
         UniDDatabaseCs.SetFloatWhereColumnRowEquals(ddatabase, 2, 18, status);
+        AudioListener.volume = status;
     }
 
 
