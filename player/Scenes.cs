@@ -1,8 +1,18 @@
-// The scenes the engine would load: each scene file registers its builder here.
-public static class Scenes
+// The scenes the engine would load: each scene file implements its Register method below.
+public static partial class Scenes
 {
 	public static void RegisterAll()
 	{
-		// scene files add lines here, e.g. Engine.RegisterScene("Name", Build);
+		RegisterLoading();
+		RegisterMenu();
+		RegisterLevels();
+		RegisterLuckyRound();
+		RegisterTestScreens();
 	}
+
+	static partial void RegisterLoading();
+	static partial void RegisterMenu();
+	static partial void RegisterLevels();
+	static partial void RegisterLuckyRound();
+	static partial void RegisterTestScreens();
 }
