@@ -15,8 +15,9 @@ public class IAB_Item_Receiver : MonoBehaviour
 		item_Name = name;
 	}
 
-	public virtual void PurchasePaid(string productId)
+	public virtual void PurchasePaid(IABReceipt receipt)
 	{
+		string productId = receipt.productId;
 		Debug.Log("Purchase paid: " + productId);
 		GameObject item = string.IsNullOrEmpty(item_Name) ? null : GameObject.Find(item_Name);
 		if (item)
