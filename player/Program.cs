@@ -62,12 +62,13 @@ public static class Player
 		catch (Exception e) { Engine.Out.WriteLine("error: " + name + ": " + e.GetType().Name + ": " + e.Message); }
 	}
 
-	// NGUI's taps reach active objects only and need no receiver. Like the engine's input, the
-	// message arrives during the frame that follows.
+	// NGUI's taps reach active objects only (not one whose collider is off) and need no receiver.
+	// Like the engine's input, the message arrives during the frame that follows.
 	static void Tap(string path, string message, object value)
 	{
 		GameObject go = GameObject.Find(path);
 		if (go == null) Engine.Out.WriteLine("error: no active object " + path);
+		else if (go.collider != null && !go.collider.enabled) { }
 		else if (value == null) Engine.NextFrame(() => go.SendMessage(message, null, SendMessageOptions.DontRequireReceiver));
 		else Engine.NextFrame(() => go.SendMessage(message, value, SendMessageOptions.DontRequireReceiver));
 		Engine.Frame();

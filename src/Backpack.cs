@@ -16,6 +16,17 @@ public class BackPack : MonoBehaviour {
 	public float pitch = 1;
 	
 /// <summary>
+/// A purchase marks the slot (item_index_T); its item name and count come from its table row.
+/// </summary>
+public virtual void Update (){
+	if(item_index_T){
+		item_Index_Name = DecryptString(UniDDatabaseCs.GetStringWhereColumnRowEquals(ddatabase_BackPack_Data, 0, item_Index));
+		item_Index_Num = int.Parse(DecryptString(UniDDatabaseCs.GetStringWhereColumnRowEquals(ddatabase_BackPack_Data, 2, item_Index)));
+		item_index_T = false;
+	}
+}
+
+/// <summary>
 /// Scans the twelve backpack rows, matching the decrypted name in column 0 against item_Index_Name.
 /// Only the first match is cleared; with no match nothing changes.
 /// </summary>

@@ -249,7 +249,7 @@ public class SC_Main_Manager : MonoBehaviour
 					this.ChangeSCTime = (float)(this.ChangeSCTime + (10 * Time.deltaTime));
 					((UIPanelAlpha)this.main_SC_01.GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
 				}
-				else if (!(this.ChangeSCTime <= 1))
+				else if (!(this.ChangeSCTime < 1))
 				{
 					this.ChangeSC_B_T = true;
 				};
@@ -277,7 +277,7 @@ public class SC_Main_Manager : MonoBehaviour
 					this.ChangeSCTime = (float)(this.ChangeSCTime + (10 * Time.deltaTime));
 					((UIPanelAlpha)this.main_SC_02.GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
 				}
-				else if (!(this.ChangeSCTime <= 1))
+				else if (!(this.ChangeSCTime < 1))
 				{
 					this.ChangeSC_B_T = false;
 				};
