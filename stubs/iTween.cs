@@ -34,6 +34,14 @@ public class iTween : MonoBehaviour
 		t.delay = Num(args, "delay", 0f);
 		t.easeType = (Arg(args, "easetype") ?? "linear").ToString();
 		t.pingPong = string.Equals((Arg(args, "looptype") ?? "").ToString(), "pingPong", StringComparison.OrdinalIgnoreCase);
+		// As the library does: a tween of the same kind already running is replaced, unless the new
+		// one is identical (a call repeated every frame), which is dropped.
+		foreach (iTween old in target.GetComponents(typeof(iTween)))
+			if (old != t && old.rotate == rotate)
+			{
+				if (old.amount == t.amount && old.time == t.time && old.delay == t.delay && old.easeType == t.easeType && old.pingPong == t.pingPong) { Destroy(t); return; }
+				Destroy(old);
+			}
 	}
 
 	// Keys are read without regard to case: the callers write "easetype", "easeType" and "EaseType".
