@@ -93,6 +93,8 @@ public class LuckyRound_Mission : MonoBehaviour
 		yield return new WaitForSeconds(2);
 		iTween.MoveAdd(gameOver_Back_Label, new Hashtable {{"y", -1.75f},{"time", 0.5f},{"easetype", "easeOutBack"}});
 		gameManager.GetComponent<LuckyRound_GameManage>().gameOver_T = true;
+		// The game's gold is what the manager awards as points when the player quits.
+		gameManager.GetComponent<LuckyRound_GameManage>().gold = gold;
 		gameManager.GetComponent<LuckyRound_GameManage>().Panel_Hide();
 		view_Panel.GetComponent<UIPanelAlpha>().alpha = 1;
 		gameOver_UI.GetComponent<UIPanelAlpha>().alpha = 1;
