@@ -231,6 +231,11 @@ public static class LevelPrefabs
 		GameObject over = Panel("GameOver_UI", a2, 0);
 		GameObject state = Obj("MissionState_UI", over);
 		Obj("Quit", state, typeof(BoxCollider), typeof(Menu_UI));
+		// The statistics view: its camera scrolls the statistics panel between the two corners.
+		Obj("View_TopLeft", over);
+		Obj("View_BottomRight", over);
+		Obj("SlicedSprite (Highlight)", Obj("Statistics_Panel", state), typeof(UIDragCamera));
+		Obj("View_Camera", null, typeof(Camera), typeof(UIViewport), typeof(UIDraggableCamera), typeof(View_Label_Select_Target));
 		foreach (string l in new[] { "Label_MissionState_Detail", "Label_Scores_Detail", "Label_HitTimes_Detail", "Label_Gold_Detail", "Label_Rating_Detail" })
 			Label(l, state);
 
