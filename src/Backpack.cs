@@ -27,6 +27,13 @@ public virtual void Update (){
 }
 
 /// <summary>
+/// A tap on the slot takes its item off.
+/// </summary>
+public virtual void OnClick (){
+	Item_UnEquip_Data();
+}
+
+/// <summary>
 /// Scans the twelve backpack rows, matching the decrypted name in column 0 against item_Index_Name.
 /// Only the first match is cleared; with no match nothing changes.
 /// </summary>

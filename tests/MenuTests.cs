@@ -209,7 +209,7 @@ public class MenuTests
 			Assert.Equal(2, slot.item_Index_Num);
 			Saved("ITEM_BackPack_Data", 4, 0, "1");
 			slot.item_Equip_T = true;
-			slot.Item_UnEquip_Data();
+			p.Run("click Backpack_Item_1");
 			Assert.Equal("0", Cell("ITEM_BackPack_Data", 4, 0));
 			Assert.False(slot.item_Equip_T);
 		}
