@@ -46,7 +46,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return (Transform)components[0]; } }
-		public bool activeSelf { get { return self; } }
 		// Reads as active in the hierarchy; setting it sets the object's own flag.
 		public bool active
 		{
