@@ -107,6 +107,7 @@ public class Buy_Item : MonoBehaviour {
 
 	public void IfHave_Update ()
 	{
+		ifHave_T = false;
 		for(int i = 0;i <= 11;i++){
 			if(UniDDatabaseCs.GetStringWhereColumnRowEquals (ddatabase_BackPack_Data, 0, i) == EncryptString(item_ID)) {
 				ifHave_T = true;

@@ -89,10 +89,9 @@ public class DisplayData : MonoBehaviour
 		for (int g = 1; g < 8; g++) level_Finish_Num += int.Parse(DecryptString(UniDDatabaseCs.GetStringWhereColumnRowEquals(levelDdatabase, 2, g - 1)));
 		for (int i = 1; i <= level_Finish_Num; i++)
 		{
-			// The ratings are read 11 per column row. At i = 12, 24, … the row advances and the
-			// column resets to 2. That entry is read in the new row, so every later row holds 11
-			// entries.
-			if (i == 12 * i2)
+			// The ratings are read 11 per row, columns 2 to 12. At i = 12, 23, … the row advances
+			// and the column resets to 2, so every row holds 11 entries.
+			if (i == 11 * i2 + 1)
 			{
 				i2++;
 				i1 = 1;

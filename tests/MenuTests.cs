@@ -212,6 +212,11 @@ public class MenuTests
 			p.Run("click Backpack_Item_1");
 			Assert.Equal("0", Cell("ITEM_BackPack_Data", 4, 0));
 			Assert.False(slot.item_Equip_T);
+			// Once its row is empty again, the item bought anew takes a row of its own.
+			for (int col = 0; col < 3; col++) Saved("ITEM_BackPack_Data", col, 0, Cell("ITEM_BackPack_Data", col, 11));
+			p.Run("click Item_1", "click Buy_Panel_Pendant/Button_Equip_Buy_Ok", "wait 0.3");
+			Assert.Equal("Item_1", Plain("ITEM_BackPack_Data", 0, 0));
+			Assert.Equal("1", Plain("ITEM_BackPack_Data", 2, 0));
 		}
 	}
 
@@ -273,6 +278,17 @@ public class MenuTests
 			Saved("Level_Rating", 4, 0, "1");
 			Menu(p);
 			Assert.Equal("B", Play.Get<DisplayData>("Group_2").rating);
+		}
+		// Past the first two levels' 22 points the third level's ratings are read, 11 a level.
+		using (var p = new Play())
+		{
+			for (int row = 0; row < 3; row++)
+			{
+				SavedCode("LEVEL_P_Finish", 2, row, row < 2 ? "11" : "2");
+				for (int col = 2; col < (row < 2 ? 13 : 4); col++) Saved("Level_Rating", col, row, "5");
+			}
+			Menu(p);
+			Assert.Equal("S", Play.Get<DisplayData>("Group_2").rating);
 		}
 	}
 
