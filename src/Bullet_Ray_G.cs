@@ -154,6 +154,7 @@ public class Bullet_Ray_G : MonoBehaviour {
 			// Using the correct start, direction, and ranget values, casts an invisible beam using the ray and sees if it hits anything
 			if (Physics.SphereCast (downCastPosition, shpere_size, downCast, out hitDown, 50, LayerMask.GetMask ("Terrain", "Enemies", "Ranges"))) {
 				if (!hit_T) {
+					hit_i = 0;
 					foreach (Transform i in hit_Targets) {
 						if (i == hitDown.transform) {
 							Debug.Log ("Break.........................");

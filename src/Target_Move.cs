@@ -215,12 +215,12 @@ public class Target_Move : MonoBehaviour {
             // raised again.
             if(prompt_T)
             StartCoroutine(Prompt_Mark());
+
+            // The target re-arms restartTimer seconds after its pattern starts.
+            StartCoroutine(RestartTimer());
         }
 
         StartTimer();
-        // A new coroutine starts every frame, so restarts keep firing restartTimer seconds after
-        // each frame.
-        StartCoroutine(RestartTimer());
 
 	}
 

@@ -57,7 +57,8 @@ public class Target_P : MonoBehaviour {
 
             // Detaches first so hiding the parent does not also hide this point.
             transform.parent = null;
-            // The parent target is switched off once its settings are captured.
+            // The parent target is switched off once every spawn point under it has its settings.
+            if (parent.GetComponentsInChildren(typeof(Target_P)).Length == 0)
             parent.active = false;
         }
     }

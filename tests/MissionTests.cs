@@ -117,6 +117,23 @@ public class MissionTests
 	}
 
 	[Fact]
+	public void Job15_APartBehindAHitTargetIsNotHitAgain()
+	{
+		using (Play p = new Play())
+		{
+			p.Run("load Level_2", "wait 1");
+			GameObject plate = SceneKit.Box("Plate", null, Vector3.zero, new Vector3(4, 4, 0.2f), 13);
+			plate.transform.position = new Vector3(40, 3, 100);
+			plate.AddComponent<Target_Hited>().invincible = true;
+			plate.AddComponent<armorPoint>().ve = 1;
+			SceneKit.Box("Target_8", plate, new Vector3(0, 0, 80), new Vector3(4, 4, 0.2f), 13).AddComponent<armorPoint>().ve = 1;
+			UnityEngine.Object.Instantiate(LevelPrefabs.Bullet("Round", 803, 10), new Vector3(40, 3, 40), Quaternion.identity);
+			p.Run("wait 1");
+			Assert.Single(p.Log.ToString().Split('\n'), l => l.StartsWith("log: Hit ") && l.EndsWith(" M"));
+		}
+	}
+
+	[Fact]
 	public void Job15_AMissFliesToTheRangeLimit()
 	{
 		using (Play p = new Play())
@@ -220,7 +237,10 @@ public class MissionTests
 	{
 		using (Play p = new Play())
 		{
-			p.Run("load Level_3", "wait 6");
+			p.Run("load Level_3");
+			GameObject second = SceneKit.Obj("Spawn_P_2", Play.Obj("Spawn_Target_1"), typeof(Target_P));
+			p.Run("wait 6");
+			Assert.Equal(new object[] { true, null, "MT H" }, new object[] { second.active, second.transform.parent, second.GetComponent<Target_P>().moveInfo });
 			Assert.False(Get<BoxCollider>("Target_A/Target_6").enabled);
 			Assert.Equal(-12, Play.Obj("Target_B").transform.position.x);
 			Vector3 c = Play.Obj("Target_C").transform.position;
@@ -231,6 +251,14 @@ public class MissionTests
 			Assert.True(Get<BoxCollider>("Target_A/Target_6").enabled);
 			Assert.Equal(3, Play.Obj("Target_A/Target_6").transform.position.y, 1);
 			Assert.NotEqual(-12, Play.Obj("Target_B").transform.position.x);
+			// The spawned target stays where it slid until its restart, 612 s after it set off.
+			p.Run("wait 602");
+			c = Play.Obj("Target_C").transform.position;
+			for (int i = 0; i < 30; i++)
+			{
+				p.Run("wait 0.03");
+				Assert.Equal(c, Play.Obj("Target_C").transform.position);
+			}
 		}
 	}
 

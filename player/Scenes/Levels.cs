@@ -277,7 +277,7 @@ public static class LevelPrefabs
 		Ring(Obj("Target_5", board), new Vector3(4, 4, 0.2f), 0, 10);
 
 		// Targets pop up and lie down (FT loops) or slide back and forth (MT H Loop); Target_Move re-arms
-		// them every frame once restartTimer has passed, so the patterns are loops, which run on.
+		// them restartTimer seconds after each start, so the patterns are loops, which run on.
 		float d = 2 * (100 + 50 * level);
 		Target("Target_A", new Vector3(0, 0, d), "FT Loop", 0, 0, 1, 3);
 		if (level >= 2) Target("Target_B", new Vector3(-12, 0, d + 100), "MT H Loop", 1, 24, 4, 0.5f);
