@@ -113,6 +113,7 @@ public class LuckyRound_Bullet_Ray : MonoBehaviour {
 		// hit_T blocks a second hit from being handled while one is being processed.
 		if (Physics.SphereCast(origin, radius, forward, out hit, 50, ((1 << 12) | (1 << 10)|(1 << 13)))&& hit_T == false){
 			
+			hit_i = 0;
 			foreach(Transform x in hit_Targets){
 				if (x == hit.transform) {
 					Debug.Log("Break.........................");

@@ -12,10 +12,10 @@ public class LuckyRound_Fire_UI : MonoBehaviour {
 		}
 		
 		/// <summary>
-		/// Fires on both press and release, since isPressed is ignored, so one tap gives two shots.
+		/// Fires on the press; the release does nothing.
 		/// </summary>
 		public virtual  void OnPress (bool isPressed) {
-			Action();
+			if (isPressed) Action();
 		}
 		
 		public virtual  void Action () {

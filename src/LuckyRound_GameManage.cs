@@ -482,7 +482,7 @@ public class LuckyRound_GameManage : MonoBehaviour {
 		(mission_panel.GetComponent(typeof(LuckyRound_Mission)) as LuckyRound_Mission).pauseState = false;
 		
 		(hitLookCamCL.GetComponent(typeof(HitLook)) as HitLook).fireIn_T = false;
-		(hitLookCamCL.GetComponent(typeof(HitLook)) as HitLook).enabled = true;
+		(hitLookCamCL.GetComponent(typeof(AccelerationLook)) as AccelerationLook).enabled = true;
 		
 		playerSight.active = true;
 		// This toggles back, and it matches Panel_Hide only when called from the paused state.

@@ -227,7 +227,8 @@ public class LuckyRound_GameScores : MonoBehaviour
 
 	/// <summary>
 	/// Keeps the mission's gold in step with the pool. gold_run is taken from the new total, so the
-	/// display climbs at about half the pool per second at a steady frame rate.
+	/// display climbs at about half the pool per second at a steady frame rate, and at least 1 a
+	/// frame.
 	/// </summary>
 	public virtual void SetGold(int gold_c)
 	{
@@ -236,7 +237,7 @@ public class LuckyRound_GameScores : MonoBehaviour
 
 		mission_Prefab.GetComponent<LuckyRound_Mission>().gold = mission_Prefab.GetComponent<LuckyRound_Mission>().gold + gold_c;
 
-		gold_run = (int)((gold * Time.deltaTime) / 2);
+		gold_run = Mathf.Max(1, (int)((gold * Time.deltaTime) / 2));
 	}
 
 	/// <summary>

@@ -54,7 +54,8 @@ public class LuckyRoundTests
 			Assert.InRange(float.Parse(Text("Label_Timer_UI_Detail")), dice.round_Go_Timer, dice.round_Go_Timer + 0.05f); // shown before this frame's step
 			Assert.All(dice.round_RPs, rp => Assert.Equal(2, rp.GetComponentsInChildren(typeof(Transform)).Length)); // the new slot only
 
-			p.Run("press Fire_Button", "wait 0.5");
+			p.Run("press Fire_Button", "release Fire_Button", "wait 0.5");
+			Assert.Single(p.Log.ToString().Split('\n'), l => l == "log: Fire!!!");
 			string slot = Scores.hitC.name;
 			int pay = slot == "Round_2X" ? 200 : slot == "Round_1X" || slot == "Round_N" ? 0 : int.Parse(slot.Substring(6)) * 2;
 			Assert.Contains(slot, dice.round_R_Prefabs.Select(x => x.name));
@@ -128,6 +129,7 @@ public class LuckyRoundTests
 			Assert.Equal(0, Alpha("GameMenu_UI"));
 			Assert.False(Mission.pauseState);
 			Assert.True(Play.Obj("Sight_Button").active);
+			Assert.True(Play.Get<AccelerationLook>("Cam_CL").enabled);
 
 			Shoot(p, "Round_200"); // no odds chosen: pays nothing
 			Assert.Equal(100, Scores.gold);
@@ -163,6 +165,36 @@ public class LuckyRoundTests
 			Assert.Equal(300, Scores.gold); // no win, no round bonus
 			Assert.Equal(1, Alpha("NextRound_Button"));
 			Assert.False(Mission.gameOver);
+		}
+	}
+
+	[Fact]
+	public void ASmallWinCountsTheShownPoolUpAtAFasterFrameRate()
+	{
+		using (var p = Started())
+		{
+			p.Run("click Select_Bullet_1", "wait 2.2");
+			Time.timeScale = 0.5f; // frames of 1/60 s
+			Shoot(p, "Round_10");
+			p.Run("wait 2");
+			Assert.Equal("Gold Pool : 110", Text("Label_Scores"));
+		}
+	}
+
+	[Fact]
+	public void APartOfTheWheelBehindItsHitFrontIsNotHitAgain()
+	{
+		using (var p = Started())
+		{
+			p.Run("click Select_Bullet_1", "wait 2.2");
+			GameObject disc = Play.Obj("Round_Disc");
+			disc.layer = 10;
+			BoxCollider front = disc.AddComponent<BoxCollider>();
+			front.center = new Vector3(0, 10, -60);
+			front.size = new Vector3(20, 20, 1);
+			disc.AddComponent<armorPoint>().ve = 1;
+			Shoot(p, "Round_100");
+			Assert.Equal(1, Mission.hitTimes);
 		}
 	}
 
