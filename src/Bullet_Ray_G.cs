@@ -26,7 +26,8 @@ public class Bullet_Ray_G : MonoBehaviour {
 	public float windDirection;
 	public float timefly;
 	public float dist;
-	public float dToG;
+	// Until the downward ray meets the terrain, the ground counts as out of its 1000-unit reach.
+	public float dToG = 1000;
 	public float moveX;
 	public float moveY;
 	public float moveZ;

@@ -18,7 +18,8 @@ public class LuckyRound_Bullet_Ray : MonoBehaviour {
 	public float scan_W = 1.085f;
 	public  float timefly;
 	public  float dist;
-	public  float dToG;
+	// Until the downward ray meets layer 12, the ground counts as out of its 1000-unit reach.
+	public  float dToG = 1000;
 	public float moveX;
 	public  float moveY;
 	public  float moveZ;

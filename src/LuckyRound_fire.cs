@@ -190,8 +190,8 @@ public class LuckyRound_fire : MonoBehaviour
                         shell.transform.localScale = Vector3.one * 2;
 
                     Quaternion shellRotation = shell.transform.localRotation;
-                    // This adds 90 to the raw quaternion component, not to a degree angle.
-                    shellRotation.y = shellRotation.y + 90;
+                    // The shell is turned 90 degrees about its y axis.
+                    shellRotation = shellRotation * Quaternion.Euler(0, 90, 0);
                     shell.transform.localRotation = shellRotation;
                     shell.rigidbody.maxAngularVelocity = 720;
                     // The shell is removed after 1 s. The force and torque below only shape its

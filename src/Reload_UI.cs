@@ -18,7 +18,8 @@ public class Reload_UI : MonoBehaviour
     }
     public virtual void OnClick()
     {
-		Action();
+		if (trigger == Trigger.OnClick)
+			Action();
 	}
 	/// <summary>
 	/// A press or release triggers a reload only when trigger matches it; an OnClick trigger

@@ -35,9 +35,10 @@ public class TouchtoStart : MonoBehaviour {
 
         collider.enabled = false;
 
+        // Android only; other platforms have no Java class to call.
+        if (Application.platform != RuntimePlatform.Android) return;
         AndroidJavaClass jc = new AndroidJavaClass("com.TorlaNia.TargetInSight.AdMobTestActivity");
         AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-        // Android only; other platforms have no Java class to call.
         jo.Call("FireVibrate",true);
 
     }

@@ -33,7 +33,7 @@ public static partial class Scenes
 		GameObject sightUI = Obj("Sight_UI", cam, typeof(GunMovement), typeof(Animation));
 		GameObject sight01 = Obj("Sight01", sightUI, typeof(Renderer)), sight02 = Obj("Sight02", sightUI, typeof(Renderer));
 		At(Obj("Player_Position"), 0, -0.3f, 0.5f);
-		// Ground well below the line of fire: a bullet with no ground under it (or within 1 unit) is removed.
+		// Ground well below the line of fire: a bullet within 1 unit of it is removed.
 		At(Box("Terrain", null, Vector3.zero, new Vector3(2000, 1, 2000), 12), 0, -40, 0);
 
 		// The wheel: Round turns R1_P..R8_P on a ring of radius 10 around the disc's centre.
