@@ -32,7 +32,7 @@ public class LuckyRoundTests
 	static string[] Popups() { return Play.Obj("Scores_UI").GetComponentsInChildren(typeof(UILabel)).Select(l => ((UILabel)l).text).ToArray(); }
 
 	[Fact]
-	public void Job25_ABetSpinsTheWheelAndAShotStopsItAndPaysTheSlotTimesTheOdds()
+	public void ABetSpinsTheWheelAndAShotStopsItAndPaysTheSlotTimesTheOdds()
 	{
 		using (var p = new Play())
 		{
@@ -70,7 +70,7 @@ public class LuckyRoundTests
 	}
 
 	[Fact]
-	public void Job26_AWinOffersNextRoundOrCheckOutToTheTotalsAndRestartBeginsANewGame()
+	public void AWinOffersNextRoundOrCheckOutToTheTotalsAndRestartBeginsANewGame()
 	{
 		using (var p = Started())
 		{
@@ -112,7 +112,7 @@ public class LuckyRoundTests
 	}
 
 	[Fact]
-	public void Job27_GKeySpinsEscapePausesAndQuitSavesAwardsTheGameGoldAndReturnsToTheMenu()
+	public void GKeySpinsEscapePausesAndQuitSavesAwardsTheGameGoldAndReturnsToTheMenu()
 	{
 		using (var p = new Play())
 		{

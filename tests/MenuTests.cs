@@ -1,4 +1,4 @@
-// The menu jobs, run as the player runs them from the boot scene, and the rules they rest on.
+// The menu's screens, run as the player runs them from the boot scene, and the rules they rest on.
 using UnityEngine;
 using Xunit;
 

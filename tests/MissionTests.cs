@@ -1,4 +1,4 @@
-// A mission as the player plays it (jobs 5 and 13-24), and the rules it rests on: scoring, the
+// A mission as the player plays it, and the rules it rests on: scoring, the
 // mission's end, rating and experience, the bullet's flight.
 using System;
 using System.Linq;
@@ -42,7 +42,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void Job05_APointStartsItsLevelWithANewNotebookOrTheOldOne()
+	public void APointStartsItsLevelWithANewNotebookOrTheOldOne()
 	{
 		using (Play p = Menu())
 		{
@@ -56,7 +56,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void Job13_TheMissionStartsWithTheSavedLoadout()
+	public void TheMissionStartsWithTheSavedLoadout()
 	{
 		using (Play p = new Play())
 		{
@@ -77,7 +77,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void Job14_TiltTurnsAndSwaysTheSightZoomsAndShowsTheAimingButtons()
+	public void TiltTurnsAndSwaysTheSightZoomsAndShowsTheAimingButtons()
 	{
 		using (Play p = new Play())
 		{
@@ -99,7 +99,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void Job15_AShotHitsARingScoresDamagesFlashesAndLosesPenetration()
+	public void AShotHitsARingScoresDamagesFlashesAndLosesPenetration()
 	{
 		using (Play p = new Play())
 		{
@@ -117,7 +117,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void Job15_APartBehindAHitTargetIsNotHitAgain()
+	public void APartBehindAHitTargetIsNotHitAgain()
 	{
 		using (Play p = new Play())
 		{
@@ -134,7 +134,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void Job15_AMissFliesToTheRangeLimit()
+	public void AMissFliesToTheRangeLimit()
 	{
 		using (Play p = new Play())
 		{
@@ -145,7 +145,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void Job15_ARangeRoundReportsItsHitTheSameWay()
+	public void ARangeRoundReportsItsHitTheSameWay()
 	{
 		using (Play p = new Play())
 		{
@@ -159,7 +159,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void Job16_BoltAndMagazineReloadByButtonAndSwipeWithPrompts()
+	public void BoltAndMagazineReloadByButtonAndSwipeWithPrompts()
 	{
 		using (Play p = new Play())
 		{
@@ -181,7 +181,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void Job17_TheBipodStickTurnsTheViewAndTheHoldButtonStopsTheTiltLook()
+	public void TheBipodStickTurnsTheViewAndTheHoldButtonStopsTheTiltLook()
 	{
 		using (Play p = new Play())
 		{
@@ -198,7 +198,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void Job18_TheRangeCardOpensAndClosesAndTheTutorialShowsItsCard()
+	public void TheRangeCardOpensAndClosesAndTheTutorialShowsItsCard()
 	{
 		using (Play p = new Play())
 		{
@@ -216,7 +216,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void Job19_TheLaserShowsTheDistanceForItsTime()
+	public void TheLaserShowsTheDistanceForItsTime()
 	{
 		using (Play p = new Play())
 		{
@@ -233,7 +233,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void Job20_TargetsStartAfterTheFadeAndTakeASpawnPoint()
+	public void TargetsStartAfterTheFadeAndTakeASpawnPoint()
 	{
 		using (Play p = new Play())
 		{
@@ -263,7 +263,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void Job21_EscapePausesAndResumes()
+	public void EscapePausesAndResumes()
 	{
 		using (Play p = new Play())
 		{
@@ -280,7 +280,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void Job22_ACompletedMissionIsSavedAndOpensTheNextPoint()
+	public void ACompletedMissionIsSavedAndOpensTheNextPoint()
 	{
 		using (Play p = Menu())
 		{
@@ -298,7 +298,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void Job22_RunningOutOfAmmunitionFailsAndKeepsTheProgress()
+	public void RunningOutOfAmmunitionFailsAndKeepsTheProgress()
 	{
 		using (Play p = new Play())
 		{
@@ -314,7 +314,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void Job23_PlayTimeIsSavedEveryTenSeconds()
+	public void PlayTimeIsSavedEveryTenSeconds()
 	{
 		using (Play p = new Play())
 		{
@@ -328,7 +328,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void Job24_TSlowsTimeAndGRestoresIt()
+	public void TSlowsTimeAndGRestoresIt()
 	{
 		using (Play p = new Play())
 		{
