@@ -243,5 +243,4 @@ public class Bullet_Ray_G : MonoBehaviour {
 		hitColor.a = 0;
 		hitX.renderer.material.color = hitColor;
 	}
-	public void Main () {}
 }

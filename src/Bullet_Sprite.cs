@@ -14,5 +14,4 @@ public class Bullet_Sprite : MonoBehaviour {
 	public void Update () {
 		transform.LookAt(cam);
 	}
-	public void Main () {}
 }

@@ -30,5 +30,4 @@ public class Buy_Exchange : MonoBehaviour {
 		int gold_Num = UniDDatabaseCs.GetIntWhereColumnRowEquals (ddatabase_ItemExData, 1, item_Num-1);
 		group_2.SendMessage("AddGold",gold_Num);
 	}
-	public void Main () {}
 }

@@ -150,5 +150,4 @@ public class Buy_Item : MonoBehaviour {
 			}
 		}
 	}
-	public void Main () {}
 }

@@ -149,7 +149,4 @@ public class Buy_Pendant_UI : MonoBehaviour
 	{
 		return AESEncrypt.EncryptString(tx);
 	}
-	public virtual void Main()
-	{
-	}
 }

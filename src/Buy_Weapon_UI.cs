@@ -123,7 +123,4 @@ public class Buy_Weapon_UI : MonoBehaviour
 	{
 		return AESEncrypt.EncryptString(tx);
 	}
-	public virtual void Main()
-	{
-	}
 }

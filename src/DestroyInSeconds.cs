@@ -12,7 +12,4 @@ public class DestroyInSeconds : MonoBehaviour
 		yield return new WaitForSeconds(destroyTime);
 		UnityEngine.Object.Destroy(((Component)this).gameObject);
 	}
-	public virtual void Main()
-	{
-	}
 }

@@ -129,7 +129,4 @@ public class DisplayData : MonoBehaviour
 	{
 		return AESEncrypt.EncryptString(tx);
 	}
-	public virtual void Main()
-	{
-	}
 }

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 [Serializable]
-public partial class DistanceMeter : MonoBehaviour
+public class DistanceMeter : MonoBehaviour
 {
 	public Trigger trigger;
 	public GameObject gameManager;
@@ -28,9 +28,6 @@ public partial class DistanceMeter : MonoBehaviour
 		// every call for as long as the flag stays set.
 		if (dist_Timer > 0 && dist_M_T) dist_Timer -= Time.deltaTime;
 		if (dist_Timer <= 0 && dist_M_T) unlook();
-	}
-	public virtual void Main()
-	{
 	}
 	public virtual void Start()
 	{

@@ -17,7 +17,4 @@ public class Distance_Test : MonoBehaviour
 			MonoBehaviour.print("Distance to object_B: " + distance);
 		}
 	}
-	public virtual void Main()
-	{
-	}
 }

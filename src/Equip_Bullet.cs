@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 [Serializable]
-public partial class Equip_Bullet : MonoBehaviour
+public class Equip_Bullet : MonoBehaviour
 {
 	public Trigger trigger = Trigger.OnClick;
 	public TextAsset ddatabase_BulletUnlock;
@@ -146,10 +146,6 @@ public partial class Equip_Bullet : MonoBehaviour
 		UniDDatabaseCs.SetStringWhereColumnRowEquals(ddatabase_Data, 2, 14, EncryptString(bullet_Num + string.Empty));
 		equip_T_N = 1;
 		NGUITools.PlaySound(audioClip, volume, pitch);
-	}
-
-	public virtual void Main()
-	{
 	}
 
 	/// <summary>

@@ -5,7 +5,7 @@ using UnityScript.Lang;
 using UnityEngine;
 
 [Serializable]
-public partial class Equip_Pendant : MonoBehaviour
+public class Equip_Pendant : MonoBehaviour
 {
 	public Trigger trigger = Trigger.OnClick;
 	public TextAsset ddatabase_PendantUnlock;
@@ -159,10 +159,6 @@ public partial class Equip_Pendant : MonoBehaviour
 		// pendant number.
 		UniDDatabaseCs.SetStringWhereColumnRowEquals(ddatabase_PendantUnlock, 3, pendant_Num - 1, EncryptString(0 + string.Empty));
 		equip_T_N = 0;
-	}
-
-	public virtual void Main()
-	{
 	}
 
 	/// <summary>

@@ -60,8 +60,4 @@ public class Equip_UI : MonoBehaviour
 		panelRoot.GetComponent<UIPanelAlpha>().alpha = 0;
 		commodity.GetComponent<Equip_Pendant>().Receiving();
 	}
-
-	public virtual void Main()
-	{
-	}
 }

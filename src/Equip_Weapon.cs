@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 [Serializable]
-public partial class Equip_Weapon : MonoBehaviour
+public class Equip_Weapon : MonoBehaviour
 {
 	public Trigger trigger = Trigger.OnClick;
 	public TextAsset ddatabase_WeaponUnlock;
@@ -110,10 +110,6 @@ public partial class Equip_Weapon : MonoBehaviour
 	public virtual void Receiving()
 	{
 		receiving = true;
-	}
-
-	public virtual void Main()
-	{
 	}
 
 	/// <summary>

@@ -21,8 +21,4 @@ public class Fire_UI : MonoBehaviour
 		StartCoroutine(cam.GetComponent<fire>().Fire());
 		Debug.Log("Fire!!!");
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -535,9 +535,5 @@ public class LuckyRound_GameManage : MonoBehaviour {
 	{
 		return AESEncrypt.EncryptString(tx);
 	}
-	
-	public virtual void Main () {
-		
-	}
 
 }

@@ -258,8 +258,4 @@ public class LuckyRound_GameScores : MonoBehaviour
 		mission_Prefab.GetComponent<LuckyRound_Mission>().Round_Buttion_Show();
 	}
 
-	public static void Main()
-	{
-	}
-
 }

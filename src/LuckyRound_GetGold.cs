@@ -48,8 +48,4 @@ public class LuckyRound_GetGold : MonoBehaviour
 		NGUITools.PlaySound(audioClip, volume , pitch);
 	}
 
-	public static void Main()
-	{
-	}
-
 }

@@ -99,9 +99,5 @@ public class LuckyRound_Level_CL : MonoBehaviour
 			start_Go_Timer_T = false;
 		}
 	}
-	
-	public static void Main()
-	{
-	}
 
 }

@@ -145,8 +145,4 @@ public class LuckyRound_Mission : MonoBehaviour
 		return AESEncrypt.EncryptString(tx);
 	}
 
-	public static void Main()
-	{
-	}
-
 }

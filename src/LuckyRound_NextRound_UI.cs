@@ -36,8 +36,4 @@ public class LuckyRound_NextRound_UI : MonoBehaviour
 		gameMission.GetComponent<LuckyRound_Mission>().Round_Buttion_Hide();
 	}
 
-	public static void Main()
-	{
-	}
-
 }

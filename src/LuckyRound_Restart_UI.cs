@@ -69,8 +69,4 @@ public class LuckyRound_Restart_UI : MonoBehaviour
 		gameMission.GetComponent<LuckyRound_Level_CL>().main_AddGold_Label.GetComponent<UILabel>().text = RuntimeServices.op_Addition(0, string.Empty);
 	}
 
-	public static void Main()
-	{
-	}
-
 }

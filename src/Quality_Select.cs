@@ -44,7 +44,4 @@ public class Quality_Select : MonoBehaviour
 				QualitySettings.currentLevel = QualityLevel.Good;
 		}
 	}
-    public virtual void Main()
-    {
-    }
 }

@@ -76,7 +76,4 @@ public class RangeCard_Button_UI : MonoBehaviour
             gameObject.collider.enabled = true;
         }
     }
-    public virtual void Main()
-    {
-    }
 }

@@ -26,7 +26,4 @@ public class ReadMe : MonoBehaviour
     {
         (readMe_Panel.GetComponent(typeof(UIPanelAlpha)) as UIPanelAlpha).alpha = 1;
     }
-    public virtual void Main()
-    {
-    }
 }

@@ -35,7 +35,4 @@ public class Reload_UI : MonoBehaviour
     {
 		StartCoroutine((cam.GetComponent(typeof(fire)) as fire).Reload());
 	}
-    public virtual void Main()
-    {
-    }
 }

@@ -59,8 +59,4 @@ public class Reload_UI_G : MonoBehaviour
 			}
 		}
 	}
-	
-    public virtual void Main()
-    {
-    }
 }

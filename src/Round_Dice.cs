@@ -190,7 +190,4 @@ public class Round_Dice : MonoBehaviour
 			prompt_P = (GameObject)(Instantiate(prompt_Point, player_Cam.transform.position, transform.rotation));
 		Destroy(prompt_P, 5);
 	}
-    public virtual void Main()
-    {
-    }
 }

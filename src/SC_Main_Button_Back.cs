@@ -41,8 +41,4 @@ public class SC_Main_Button_Back : MonoBehaviour
 		(GameObject.Find("TapJoyManager").GetComponent(typeof(TapJoyManager)) as TapJoyManager).GetTapPoints();
 	}
 
-	
-    public virtual void Main()
-    {
-    }
 }

@@ -29,8 +29,4 @@ public class SC_Main_Button_Exit : MonoBehaviour
 		Application.Quit();
 	}
 
-	
-    public virtual void Main()
-    {
-    }
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 using Boo.Lang.Runtime;
 
 [System.Serializable]
-public partial class SC_Main_Button_Level : MonoBehaviour
+public class SC_Main_Button_Level : MonoBehaviour
 {
     public Trigger trigger = Trigger.OnClick;
 	public TextAsset data_database;
@@ -100,10 +100,6 @@ public partial class SC_Main_Button_Level : MonoBehaviour
 		return AESEncrypt.EncryptString(tx);
 	}
 	
-	
-    public virtual void Main()
-    {
-    }
 
 	/// <summary>
 	/// An unlocked level shows its name with its finished points out of its points (e.g. "3/11")

@@ -2,7 +2,7 @@ using UnityEngine;
 
 
 [System.Serializable]
-public partial class SC_Main_Button_Level_Point : MonoBehaviour{
+public class SC_Main_Button_Level_Point : MonoBehaviour{
 
 	/// <summary>
 	/// Action runs only while the trigger is OnClick.
