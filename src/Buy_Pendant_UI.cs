@@ -76,7 +76,7 @@ public class Buy_Pendant_UI : MonoBehaviour
 	{
 		// int.Parse throws if the decrypted text is not an integer, leaving sellPrice_gold
 		// unchanged.
-		sellPrice_gold = (int)((int)int.Parse(DecryptString(goldCode)));
+		sellPrice_gold = int.Parse(DecryptString(goldCode));
 	}
 	public virtual void CheakGO_Gold(int tap_point)
 	{

@@ -62,7 +62,7 @@ public class Buy_Weapon_UI : MonoBehaviour
 	}
 	public virtual void CheakGO_GoldCode(string goldCode)
 	{
-		sellPrice_gold = (int)((int)int.Parse(DecryptString(goldCode)));
+		sellPrice_gold = int.Parse(DecryptString(goldCode));
 	}
 	public virtual void CheakGO_Gold(int tap_point)
 	{

@@ -10,6 +10,6 @@ public class DestroyInSeconds : MonoBehaviour
 	{
 		// destroyTime is read once at start; changing it later has no effect.
 		yield return new WaitForSeconds(destroyTime);
-		UnityEngine.Object.Destroy(((Component)this).gameObject);
+		UnityEngine.Object.Destroy(gameObject);
 	}
 }

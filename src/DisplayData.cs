@@ -64,14 +64,14 @@ public class DisplayData : MonoBehaviour
 				gold_T = false;
 			}
 		}
-		((UILabel)(gold_detail.GetComponent(typeof(UILabel)))).text = ((object)gold_i) + string.Empty;
-		((UILabel)(scores_detail.GetComponent(typeof(UILabel)))).text = ((object)scores) + string.Empty;
-		((UILabel)(shotFired_detail.GetComponent(typeof(UILabel)))).text = ((object)shotFired) + string.Empty;
-		((UILabel)(hitTarget_detail.GetComponent(typeof(UILabel)))).text = ((object)hitTarget) + string.Empty;
-		((UILabel)(lv_num_detail.GetComponent(typeof(UILabel)))).text = ((object)lv_Num) + string.Empty;
+		((UILabel)(gold_detail.GetComponent(typeof(UILabel)))).text = gold_i + string.Empty;
+		((UILabel)(scores_detail.GetComponent(typeof(UILabel)))).text = scores + string.Empty;
+		((UILabel)(shotFired_detail.GetComponent(typeof(UILabel)))).text = shotFired + string.Empty;
+		((UILabel)(hitTarget_detail.GetComponent(typeof(UILabel)))).text = hitTarget + string.Empty;
+		((UILabel)(lv_num_detail.GetComponent(typeof(UILabel)))).text = lv_Num + string.Empty;
 		((UILabel)(rating_detail.GetComponent(typeof(UILabel)))).text = rating;
-		((UILabel)(hitPercentage_detail.GetComponent(typeof(UILabel)))).text = (((object)float.Parse(hitPercentage.ToString("f1"))) + "%");
-		((UILabel)(playTime_detail.GetComponent(typeof(UILabel)))).text = (((object)float.Parse((Mathf.Round(playTime) / 3600).ToString("f2"))) + "h");
+		((UILabel)(hitPercentage_detail.GetComponent(typeof(UILabel)))).text = float.Parse(hitPercentage.ToString("f1")) + "%";
+		((UILabel)(playTime_detail.GetComponent(typeof(UILabel)))).text = float.Parse((Mathf.Round(playTime) / 3600).ToString("f2")) + "h";
 		((UISlider)(exp_detail.GetComponent(typeof(UISlider)))).sliderValue = exp_Current_t / (lv_Num * (100 + lv_Num * 100));
 	}
 	public virtual void UpdataDisplay()
@@ -114,7 +114,7 @@ public class DisplayData : MonoBehaviour
 		// Only AddGold saves to the database; UpdateGold changes the display alone.
 		gold += gold_t;
 		gold_T = true;
-		UniDDatabaseCs.SetFloatWhereColumnRowEquals(ddatabase, 2, 8, ((float)gold));
+		UniDDatabaseCs.SetFloatWhereColumnRowEquals(ddatabase, 2, 8, gold);
 	}
 	public virtual void UpdateGold(int gold_t)
 	{

@@ -323,29 +323,23 @@ public class GameManage : MonoBehaviour
 		// attachment mesh group is hidden, so with slot 2 (or 0 or 5) all three are hidden.
 		if (pendant_2_Num != 1)
 		{
-			Component[] array = rifle_Bipod_meshs;
-			for (int i = 0; i < array.Length; i++)
+			foreach (Transform mesh in rifle_Bipod_meshs)
 			{
-				Transform transform = (Transform)array[i];
-				transform.gameObject.active = false;
+				mesh.gameObject.active = false;
 			}
 		}
 		if (pendant_2_Num != 3)
 		{
-			Component[] array2 = laser_meshs;
-			for (int j = 0; j < array2.Length; j++)
+			foreach (Transform mesh in laser_meshs)
 			{
-				Transform transform2 = (Transform)array2[j];
-				transform2.gameObject.active = false;
+				mesh.gameObject.active = false;
 			}
 		}
 		if (pendant_2_Num != 4)
 		{
-			Component[] array3 = rifle_SD_meshs;
-			for (int k = 0; k < array3.Length; k++)
+			foreach (Transform mesh in rifle_SD_meshs)
 			{
-				Transform transform3 = (Transform)array3[k];
-				transform3.gameObject.active = false;
+				mesh.gameObject.active = false;
 			}
 		}
 		gunMovement_sight = GameObject.Find("Sight_UI");
@@ -382,7 +376,7 @@ public class GameManage : MonoBehaviour
 		windForce = Convert.ToSingle(windList[UnityEngine.Random.Range(0, windList.length)]);
 		windDirection = UnityEngine.Random.Range(0, 2) * 2 - 1;
 		gameStart = true;
-		if ((bool)sc_Loading_UI)
+		if (sc_Loading_UI)
 		{
 			((UIPanelAlpha)sc_Loading_UI.GetComponent(typeof(UIPanelAlpha))).alpha = 0f;
 		}
@@ -400,16 +394,15 @@ public class GameManage : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if ((bool)start_EasyIn)
+		if (start_EasyIn)
 		{
 			// Fades the start overlay out at 0.5 alpha per second, so it takes about 2 s from 1.
 			// easyIn_T stops the fade for good once alpha reaches 0, even if alpha is raised again
 			// later.
 			if (((UISprite)start_EasyIn.GetComponent(typeof(UISprite))).color.a > 0f && easyIn_T)
 			{
-				float num = ((UISprite)start_EasyIn.GetComponent(typeof(UISprite))).color.a - Time.deltaTime * 0.5f;
 				Color color = ((UISprite)start_EasyIn.GetComponent(typeof(UISprite))).color;
-				color.a = num;
+				color.a -= Time.deltaTime * 0.5f;
 				((UISprite)start_EasyIn.GetComponent(typeof(UISprite))).color = color;
 			}
 			else
@@ -424,7 +417,7 @@ public class GameManage : MonoBehaviour
 		}
 		// Shake and sight settings are copied every frame, so changing default_Shake or main_Sight
 		// elsewhere takes effect on the next frame.
-		if ((bool)playerCam)
+		if (playerCam)
 		{
 			((ShakeLook_G)playerCam.GetComponent(typeof(ShakeLook_G))).shakeXMin = ((Item_Sedative)default_Shake.GetComponent(typeof(Item_Sedative))).shakeXMin;
 			((ShakeLook_G)playerCam.GetComponent(typeof(ShakeLook_G))).shakeXMax = ((Item_Sedative)default_Shake.GetComponent(typeof(Item_Sedative))).shakeXMax;
@@ -432,7 +425,7 @@ public class GameManage : MonoBehaviour
 			((ShakeLook_G)playerCam.GetComponent(typeof(ShakeLook_G))).shakeYMax = ((Item_Sedative)default_Shake.GetComponent(typeof(Item_Sedative))).shakeYMax;
 			((ShakeLook_G)playerCam.GetComponent(typeof(ShakeLook_G))).shakeTimer = ((Item_Sedative)default_Shake.GetComponent(typeof(Item_Sedative))).shakeTimer;
 		}
-		if ((bool)playerSight)
+		if (playerSight)
 		{
 			((Sight_UI)playerSight.GetComponent(typeof(Sight_UI))).fieldOfView = ((Item_Sight01)main_Sight.GetComponent(typeof(Item_Sight01))).fieldOfView;
 			((Sight_UI)playerSight.GetComponent(typeof(Sight_UI))).sight01.renderer.material.SetTexture("_MainTex", ((Item_Sight01)main_Sight.GetComponent(typeof(Item_Sight01))).sight01_Tex);
@@ -440,7 +433,7 @@ public class GameManage : MonoBehaviour
 		}
 		if (!menu_display_T)
 		{
-			if ((bool)playerSight && gameStart)
+			if (playerSight && gameStart)
 			{
 				// Aiming buttons appear only while looking through the sight and the menu is
 				// closed. Otherwise they are hidden each frame. The zeroing button stays hidden
@@ -483,7 +476,7 @@ public class GameManage : MonoBehaviour
 				}
 			}
 		}
-		else if ((bool)playerSight && gameStart)
+		else if (playerSight && gameStart)
 		{
 			Hide_UI_Button();
 		}

@@ -57,78 +57,78 @@ public class SC_Main_Manager : MonoBehaviour
 	
 	public SC_Main_Manager()
 	{
-		this.logo_i_i = (float)0.1f;
+		this.logo_i_i = 0.1f;
 		this.backSC_cl_T = true;
 		this.i_T = true;
-		this.point_Num = (int)1;
-		this.level_Num = (int)1;
-		this.group_Num = (int)1;
-		this.weapon_Type = (int)1;
-		this.pendant01_Type = (int)1;
-		this.bullet_Type = (int)1;
+		this.point_Num = 1;
+		this.level_Num = 1;
+		this.group_Num = 1;
+		this.weapon_Type = 1;
+		this.pendant01_Type = 1;
+		this.bullet_Type = 1;
 	}
 	
 	public virtual void  Start()
 	{
 		// A negative timeout keeps the screen from sleeping while the menu is open.
-		Screen.sleepTimeout = (int)-1;
+		Screen.sleepTimeout = -1;
 		//Init
-		noteBook = (GameObject)GameObject.Find("NoteBook");
+		noteBook = GameObject.Find("NoteBook");
 		ddatabase = (TextAsset)Resources.Load("Data/DATA_Data");
 		AudioListener.volume = UniDDatabaseCs.GetFloatWhereColumnRowEquals(ddatabase, 2, 18);
-		black01 = (GameObject)GameObject.Find("Black01");
-		main_SC_01 = (GameObject)GameObject.Find("Main_SC_01");
-		main_SC_02 = (GameObject)GameObject.Find("Main_SC_02");
-		main_SC_back = (GameObject)GameObject.Find("Main_BACK");
-		view_equip_H_Bullet = (GameObject)GameObject.Find("UI_View_Equip_H_Bullet_1");
-		view_equip_H_Pendant01 = (GameObject)GameObject.Find("UI_View_Equip_H_Pendant_1");
-		view_equip_H_Pendant02 = (GameObject)GameObject.Find("UI_View_Equip_H_Pendant_2");
-		view_equip_V_Weapons = (GameObject)GameObject.Find("UI_View_Equip_V_Weapon");
-		button_01 = (GameObject)GameObject.Find("Button_Start");
-		button_02 = (GameObject)GameObject.Find("Button_Info");
-		button_03 = (GameObject)GameObject.Find("Button_Exit");
-		button_04 = (GameObject)GameObject.Find("Label_TouchStart");
-		button_05 = (GameObject)GameObject.Find("Button_language");
-		button_06 = (GameObject)GameObject.Find("Button_ReadMe");
-		logo = (GameObject)GameObject.Find("Main_LOGO");
+		black01 = GameObject.Find("Black01");
+		main_SC_01 = GameObject.Find("Main_SC_01");
+		main_SC_02 = GameObject.Find("Main_SC_02");
+		main_SC_back = GameObject.Find("Main_BACK");
+		view_equip_H_Bullet = GameObject.Find("UI_View_Equip_H_Bullet_1");
+		view_equip_H_Pendant01 = GameObject.Find("UI_View_Equip_H_Pendant_1");
+		view_equip_H_Pendant02 = GameObject.Find("UI_View_Equip_H_Pendant_2");
+		view_equip_V_Weapons = GameObject.Find("UI_View_Equip_V_Weapon");
+		button_01 = GameObject.Find("Button_Start");
+		button_02 = GameObject.Find("Button_Info");
+		button_03 = GameObject.Find("Button_Exit");
+		button_04 = GameObject.Find("Label_TouchStart");
+		button_05 = GameObject.Find("Button_language");
+		button_06 = GameObject.Find("Button_ReadMe");
+		logo = GameObject.Find("Main_LOGO");
 		// The title back collider stays off until the logo has finished fading in.
 		main_SC_back.collider.enabled = false;
-		this.button_01_pos = (Vector3)button_01.transform.localPosition;
-		this.button_02_pos = (Vector3)button_02.transform.localPosition;
-		this.button_03_pos = (Vector3)button_03.transform.localPosition;
-		this.button_05_pos = (Vector3)button_05.transform.localPosition;
-		this.button_06_pos = (Vector3)button_06.transform.localPosition;
-		((UIPanelAlpha)main_SC_02.GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
-		((UIPanelAlpha)((GameObject)GameObject.Find("Label_Item")).GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
-		((UIPanelAlpha)((GameObject)GameObject.Find("Buy_Panel_Pendant")).GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
-		((UIPanelAlpha)((GameObject)GameObject.Find("Buy_Panel_Weapon")).GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
-		((UIPanelAlpha)((GameObject)GameObject.Find("Options_Panel")).GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
+		this.button_01_pos = button_01.transform.localPosition;
+		this.button_02_pos = button_02.transform.localPosition;
+		this.button_03_pos = button_03.transform.localPosition;
+		this.button_05_pos = button_05.transform.localPosition;
+		this.button_06_pos = button_06.transform.localPosition;
+		((UIPanelAlpha)main_SC_02.GetComponent(typeof(UIPanelAlpha))).alpha = 0;
+		((UIPanelAlpha)GameObject.Find("Label_Item").GetComponent(typeof(UIPanelAlpha))).alpha = 0;
+		((UIPanelAlpha)GameObject.Find("Buy_Panel_Pendant").GetComponent(typeof(UIPanelAlpha))).alpha = 0;
+		((UIPanelAlpha)GameObject.Find("Buy_Panel_Weapon").GetComponent(typeof(UIPanelAlpha))).alpha = 0;
+		((UIPanelAlpha)GameObject.Find("Options_Panel").GetComponent(typeof(UIPanelAlpha))).alpha = 0;
 		{
 			// Group panels are numbered 1 to 5 by name; View_H and Group_H use the same range.
-			int i_group = (int)1;
+			int i_group = 1;
 			for (; i_group <= 5; i_group++)
 			{
-				((UIPanelAlpha)((GameObject)GameObject.Find(RuntimeServices.op_Addition("Group_", ((object)i_group)))).GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
+				((UIPanelAlpha)GameObject.Find("Group_" + i_group).GetComponent(typeof(UIPanelAlpha))).alpha = 0;
 			}
 		}
-		((UIPanelAlpha)view_equip_H_Bullet.transform.Find("Label_Bullet").GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
-		((UIPanelAlpha)view_equip_H_Pendant01.transform.Find("Label_Pendant_1").GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
-		((UIPanelAlpha)view_equip_H_Pendant02.transform.Find("Label_Pendant_2").GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
-		((UIPanelAlpha)view_equip_V_Weapons.transform.Find("Label_Weapon").GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
-		((UIPanelAlpha)((GameObject)GameObject.Find("Inform_Panel")).GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
-		((UIPanelAlpha)((GameObject)GameObject.Find("Level_button_1")).GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
-		((UIPanelAlpha)((GameObject)GameObject.Find("Level_button_2")).GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
-		((UIPanelAlpha)((GameObject)GameObject.Find("Level_Group")).GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
+		((UIPanelAlpha)view_equip_H_Bullet.transform.Find("Label_Bullet").GetComponent(typeof(UIPanelAlpha))).alpha = 0;
+		((UIPanelAlpha)view_equip_H_Pendant01.transform.Find("Label_Pendant_1").GetComponent(typeof(UIPanelAlpha))).alpha = 0;
+		((UIPanelAlpha)view_equip_H_Pendant02.transform.Find("Label_Pendant_2").GetComponent(typeof(UIPanelAlpha))).alpha = 0;
+		((UIPanelAlpha)view_equip_V_Weapons.transform.Find("Label_Weapon").GetComponent(typeof(UIPanelAlpha))).alpha = 0;
+		((UIPanelAlpha)GameObject.Find("Inform_Panel").GetComponent(typeof(UIPanelAlpha))).alpha = 0;
+		((UIPanelAlpha)GameObject.Find("Level_button_1").GetComponent(typeof(UIPanelAlpha))).alpha = 0;
+		((UIPanelAlpha)GameObject.Find("Level_button_2").GetComponent(typeof(UIPanelAlpha))).alpha = 0;
+		((UIPanelAlpha)GameObject.Find("Level_Group").GetComponent(typeof(UIPanelAlpha))).alpha = 0;
 		// Loading_UI may be absent, so it is checked before use.
-		if ((bool)GameObject.Find("Loading_UI"))
+		if (GameObject.Find("Loading_UI"))
 		{
-			((UIPanelAlpha)((GameObject)GameObject.Find("Loading_UI")).GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
+			((UIPanelAlpha)GameObject.Find("Loading_UI").GetComponent(typeof(UIPanelAlpha))).alpha = 0;
 		};
 		// Coming back from gameplay, GameNotes decides whether the intro fade is skipped and
 		// whether to open the level list straight away; in_main is cleared so this happens once.
-		if ((bool)noteBook)
+		if (noteBook)
 		{
-			this.ready_go_T = (bool)((GameNotes)noteBook.GetComponent(typeof(GameNotes))).quit_Game_T;
+			this.ready_go_T = ((GameNotes)noteBook.GetComponent(typeof(GameNotes))).quit_Game_T;
 			if (((GameNotes)noteBook.GetComponent(typeof(GameNotes))).in_main)
 			{
 				this.startGame_T = true;
@@ -142,7 +142,7 @@ public class SC_Main_Manager : MonoBehaviour
 	{
 		this.ChangeSC();
 		this.Main_SC1_Back_CL();
-		this.black01.renderer.material.color = (Color)new Color((float)this.black01.renderer.material.color.r, (float)this.black01.renderer.material.color.g, (float)this.black01.renderer.material.color.b, (float)this.ChangeSCTime);
+		this.black01.renderer.material.color = new Color(this.black01.renderer.material.color.r, this.black01.renderer.material.color.g, this.black01.renderer.material.color.b, this.ChangeSCTime);
 	}
 	
 	public virtual void  Main_SC1_Back_CL()
@@ -153,31 +153,31 @@ public class SC_Main_Manager : MonoBehaviour
 			// second, so the logo starts slow and speeds up.
 			if (!(this.logo_i_i > 0.25f))
 			{
-				this.logo_i_i = (float)(this.logo_i_i + (0.075f * Time.deltaTime));
+				this.logo_i_i = this.logo_i_i + (0.075f * Time.deltaTime);
 			};
 			// Once ready_go_T is set (here or from GameNotes.quit_Game_T in Start) the logo stops
 			// fading and the back collider turns on, so a returning player skips the intro fade.
 			if (!(this.logo_i >= 1) && !this.ready_go_T)
 			{
-				this.logo_i = (float)(this.logo_i + (this.logo_i_i * Time.deltaTime));
+				this.logo_i = this.logo_i + (this.logo_i_i * Time.deltaTime);
 			}
 			else
 			{
 				this.ready_go_T = true;
 				main_SC_back.collider.enabled = true;
 			};
-			this.logo.GetComponent<UITexture>().color = (Color)new Color((float)this.logo.GetComponent<UITexture>().color.r, (float)this.logo.GetComponent<UITexture>().color.g, (float)this.logo.GetComponent<UITexture>().color.b, (float)this.logo_i);
-			this.button_04.GetComponent<UILabel>().color = (Color)new Color((float)this.button_04.GetComponent<UILabel>().color.r, (float)this.button_04.GetComponent<UILabel>().color.g, (float)this.button_04.GetComponent<UILabel>().color.b, (float)this.i);
+			this.logo.GetComponent<UITexture>().color = new Color(this.logo.GetComponent<UITexture>().color.r, this.logo.GetComponent<UITexture>().color.g, this.logo.GetComponent<UITexture>().color.b, this.logo_i);
+			this.button_04.GetComponent<UILabel>().color = new Color(this.button_04.GetComponent<UILabel>().color.r, this.button_04.GetComponent<UILabel>().color.g, this.button_04.GetComponent<UILabel>().color.b, this.i);
 			// After the logo is fully shown, the touch prompt alpha i bounces between 0 and 1 at
 			// one unit per second; i_T is the direction, true meaning rising.
 			if (this.ready_go_T)
 			{
-				this.logo.GetComponent<UITexture>().color = (Color)new Color((float)this.logo.GetComponent<UITexture>().color.r, (float)this.logo.GetComponent<UITexture>().color.g, (float)this.logo.GetComponent<UITexture>().color.b, (int)1);
+				this.logo.GetComponent<UITexture>().color = new Color(this.logo.GetComponent<UITexture>().color.r, this.logo.GetComponent<UITexture>().color.g, this.logo.GetComponent<UITexture>().color.b, 1);
 				// Both branches run in the same frame, so the flag flipped by one branch is read
 				// by the next; reordering them would stall the bounce at an end.
 				if (!(this.i <= 0) && !this.i_T)
 				{
-					this.i = (float)(this.i - (float)(1 * Time.deltaTime));
+					this.i = this.i - (1 * Time.deltaTime);
 				}
 				else
 				{
@@ -185,7 +185,7 @@ public class SC_Main_Manager : MonoBehaviour
 				};
 				if (!(this.i >= 1) && this.i_T)
 				{
-					this.i = (float)(this.i + (float)(1 * Time.deltaTime));
+					this.i = this.i + (1 * Time.deltaTime);
 				}
 				else
 				{
@@ -203,15 +203,15 @@ public class SC_Main_Manager : MonoBehaviour
 	{
 		// Stops the title logo and prompt logic while the menu is shown.
 		this.backSC_cl_T = false;
-		iTween.MoveAdd(this.button_04, new Hashtable{{"y", (float)-0.75f}, {"time", (int)1}, {"EaseType", "easeOutQuart"}});
-		iTween.MoveAdd(this.button_01, new Hashtable{{"x", (float)-1.25f}, {"time", (float)0.5f}, {"EaseType", "easeOutQuart"}});
-		yield return (object)new WaitForSeconds(0.1f);
-		iTween.MoveAdd(this.button_02, new Hashtable{{"x", (float)-1.25f}, {"time", (float)0.5f}, {"EaseType", "easeOutQuart"}});
-		yield return (object)new WaitForSeconds(0.1f);
-		iTween.MoveAdd(this.button_03, new Hashtable{{"x", (float)-1.25f}, {"time", (float)0.5f}, {"EaseType", "easeOutQuart"}});
-		yield return (object)new WaitForSeconds(0.1f);
-		iTween.MoveAdd(this.button_05, new Hashtable{{"x", (float)-1.25f}, {"time", (float)0.5f}, {"EaseType", "easeOutQuart"}});
-		iTween.MoveAdd(this.button_06, new Hashtable{{"x", (float)-1.25f}, {"time", (float)0.5f}, {"EaseType", "easeOutQuart"}});
+		iTween.MoveAdd(this.button_04, new Hashtable{{"y", -0.75f}, {"time", 1}, {"EaseType", "easeOutQuart"}});
+		iTween.MoveAdd(this.button_01, new Hashtable{{"x", -1.25f}, {"time", 0.5f}, {"EaseType", "easeOutQuart"}});
+		yield return new WaitForSeconds(0.1f);
+		iTween.MoveAdd(this.button_02, new Hashtable{{"x", -1.25f}, {"time", 0.5f}, {"EaseType", "easeOutQuart"}});
+		yield return new WaitForSeconds(0.1f);
+		iTween.MoveAdd(this.button_03, new Hashtable{{"x", -1.25f}, {"time", 0.5f}, {"EaseType", "easeOutQuart"}});
+		yield return new WaitForSeconds(0.1f);
+		iTween.MoveAdd(this.button_05, new Hashtable{{"x", -1.25f}, {"time", 0.5f}, {"EaseType", "easeOutQuart"}});
+		iTween.MoveAdd(this.button_06, new Hashtable{{"x", -1.25f}, {"time", 0.5f}, {"EaseType", "easeOutQuart"}});
 	}
 	
 	/// <summary>
@@ -233,21 +233,21 @@ public class SC_Main_Manager : MonoBehaviour
 				if (!(this.ChangeSCTime >= 0))
 				{
 					this.ChangeSC_T = false;
-					this.ChangeSCTime = (int)0;
+					this.ChangeSCTime = 0;
 					// The buttons are put back at the positions saved in Start, undoing the
 					// offsets that Main_Back_Anima adds with MoveAdd, so repeated round trips do
 					// not drift.
-					this.button_01.transform.localPosition = new Vector3((float)this.button_01_pos.x, (float)this.button_01_pos.y, (float)this.button_01_pos.z);
-					this.button_02.transform.localPosition = new Vector3((float)this.button_02_pos.x, (float)this.button_02_pos.y, (float)this.button_02_pos.z);
-					this.button_03.transform.localPosition = new Vector3((float)this.button_03_pos.x, (float)this.button_03_pos.y, (float)this.button_03_pos.z);
-					this.button_05.transform.localPosition = new Vector3((float)this.button_05_pos.x, (float)this.button_05_pos.y, (float)this.button_05_pos.z);
-					this.button_06.transform.localPosition = new Vector3((float)this.button_06_pos.x, (float)this.button_06_pos.y, (float)this.button_06_pos.z);
+					this.button_01.transform.localPosition = new Vector3(this.button_01_pos.x, this.button_01_pos.y, this.button_01_pos.z);
+					this.button_02.transform.localPosition = new Vector3(this.button_02_pos.x, this.button_02_pos.y, this.button_02_pos.z);
+					this.button_03.transform.localPosition = new Vector3(this.button_03_pos.x, this.button_03_pos.y, this.button_03_pos.z);
+					this.button_05.transform.localPosition = new Vector3(this.button_05_pos.x, this.button_05_pos.y, this.button_05_pos.z);
+					this.button_06.transform.localPosition = new Vector3(this.button_06_pos.x, this.button_06_pos.y, this.button_06_pos.z);
 					this.back_T = true;
 				};
 				if (!(this.ChangeSCTime >= 1) && !this.ChangeSC_B_T)
 				{
-					this.ChangeSCTime = (float)(this.ChangeSCTime + (10 * Time.deltaTime));
-					((UIPanelAlpha)this.main_SC_01.GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
+					this.ChangeSCTime = this.ChangeSCTime + (10 * Time.deltaTime);
+					((UIPanelAlpha)this.main_SC_01.GetComponent(typeof(UIPanelAlpha))).alpha = 0;
 				}
 				else if (!(this.ChangeSCTime < 1))
 				{
@@ -255,8 +255,8 @@ public class SC_Main_Manager : MonoBehaviour
 				};
 				if (!(this.ChangeSCTime <= 0) && this.ChangeSC_B_T)
 				{
-					this.ChangeSCTime = (float)(this.ChangeSCTime - (10 * Time.deltaTime));
-					((UIPanelAlpha)this.main_SC_02.GetComponent(typeof(UIPanelAlpha))).alpha = (float)((UIPanelAlpha)this.main_SC_02.GetComponent(typeof(UIPanelAlpha))).alpha + (10 * Time.deltaTime);
+					this.ChangeSCTime = this.ChangeSCTime - (10 * Time.deltaTime);
+					((UIPanelAlpha)this.main_SC_02.GetComponent(typeof(UIPanelAlpha))).alpha = ((UIPanelAlpha)this.main_SC_02.GetComponent(typeof(UIPanelAlpha))).alpha + (10 * Time.deltaTime);
 				};
 			}
 			else
@@ -265,7 +265,7 @@ public class SC_Main_Manager : MonoBehaviour
 				{
 					this.ChangeSC_T = false;
 					this.back_T = false;
-					this.ChangeSCTime = (int)0;
+					this.ChangeSCTime = 0;
 					// The title back collider stays off until the logo logic turns it on again in
 					// Main_SC1_Back_CL.
 					main_SC_back.collider.enabled = false;
@@ -274,8 +274,8 @@ public class SC_Main_Manager : MonoBehaviour
 				};
 				if (!(this.ChangeSCTime >= 1) && this.ChangeSC_B_T)
 				{
-					this.ChangeSCTime = (float)(this.ChangeSCTime + (10 * Time.deltaTime));
-					((UIPanelAlpha)this.main_SC_02.GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
+					this.ChangeSCTime = this.ChangeSCTime + (10 * Time.deltaTime);
+					((UIPanelAlpha)this.main_SC_02.GetComponent(typeof(UIPanelAlpha))).alpha = 0;
 				}
 				else if (!(this.ChangeSCTime < 1))
 				{
@@ -283,8 +283,8 @@ public class SC_Main_Manager : MonoBehaviour
 				};
 				if (!(this.ChangeSCTime <= 0) && !this.ChangeSC_B_T)
 				{
-					this.ChangeSCTime = (float)(this.ChangeSCTime - (10 * Time.deltaTime));
-					((UIPanelAlpha)this.main_SC_01.GetComponent(typeof(UIPanelAlpha))).alpha = (float)((UIPanelAlpha)this.main_SC_01.GetComponent(typeof(UIPanelAlpha))).alpha + (10 * Time.deltaTime);
+					this.ChangeSCTime = this.ChangeSCTime - (10 * Time.deltaTime);
+					((UIPanelAlpha)this.main_SC_01.GetComponent(typeof(UIPanelAlpha))).alpha = ((UIPanelAlpha)this.main_SC_01.GetComponent(typeof(UIPanelAlpha))).alpha + (10 * Time.deltaTime);
 				};
 			};
 		};
@@ -306,11 +306,11 @@ public class SC_Main_Manager : MonoBehaviour
 		Group_H();
 		// Only the chosen group panel is shown again after all five are hidden; group 1 also
 		// refreshes its level buttons.
-		this.group = (GameObject)GameObject.Find(RuntimeServices.op_Addition("Group_", ((object)this.group_Num)));
-		((UIPanelAlpha)this.group.GetComponent(typeof(UIPanelAlpha))).alpha = (int)1;
+		this.group = GameObject.Find("Group_" + this.group_Num);
+		((UIPanelAlpha)this.group.GetComponent(typeof(UIPanelAlpha))).alpha = 1;
 		if (this.group_Num == 1)
 		{
-			((UIPanelAlpha)this.group.GetComponent(typeof(UIPanelAlpha))).alpha = (int)1;
+			((UIPanelAlpha)this.group.GetComponent(typeof(UIPanelAlpha))).alpha = 1;
 			this.StartCoroutine_Auto(this.Level_update());
 		};
 	}
@@ -325,8 +325,8 @@ public class SC_Main_Manager : MonoBehaviour
 		{
 			this.ChangeSC_T = true;
 			Group_H();
-			this.group_Num = (int)1;
-			this.group = (GameObject)GameObject.Find(RuntimeServices.op_Addition("Group_", ((object)this.group_Num)));
+			this.group_Num = 1;
+			this.group = GameObject.Find("Group_" + this.group_Num);
 			this.StartCoroutine_Auto(this.View_H());
 		}
 		else
@@ -334,7 +334,7 @@ public class SC_Main_Manager : MonoBehaviour
 			if (this.group_Num == 1)
 			{
 				this.startGame_T = true;
-				((UIPanelAlpha)((GameObject)GameObject.Find("Level_Group")).GetComponent(typeof(UIPanelAlpha))).alpha = (int)1;
+				((UIPanelAlpha)GameObject.Find("Level_Group").GetComponent(typeof(UIPanelAlpha))).alpha = 1;
 				this.StartCoroutine_Auto(this.Level_update());
 			};
 			this.levelIn_T = false;
@@ -345,12 +345,12 @@ public class SC_Main_Manager : MonoBehaviour
 	public virtual void  Level_H()
 	{
 		{
-			int i_level = (int)1;
+			int i_level = 1;
 			// Only Level_button_1 and Level_button_2 exist in this range, since the bound is
 			// exclusive.
 			for (; i_level < 3; i_level++)
 			{
-				((UIPanelAlpha)((GameObject)GameObject.Find(RuntimeServices.op_Addition("Level_button_", ((object)i_level)))).GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
+				((UIPanelAlpha)GameObject.Find("Level_button_" + i_level).GetComponent(typeof(UIPanelAlpha))).alpha = 0;
 			}
 		}
 	}
@@ -359,12 +359,12 @@ public class SC_Main_Manager : MonoBehaviour
 	{
 		// Waits 0.1 seconds before refreshing so the panels shown in this frame are in place
 		// first.
-		yield return new WaitForSeconds((float)0.1f);
+		yield return new WaitForSeconds(0.1f);
 		{
-			int i_update = (int)1;
+			int i_update = 1;
 			for (; i_update < 3; i_update++)
 			{
-				((SC_Main_Button_Level)((GameObject)GameObject.Find(RuntimeServices.op_Addition("Level_", ((object)i_update)))).GetComponent(typeof(SC_Main_Button_Level))).LevelUpdata();
+				((SC_Main_Button_Level)GameObject.Find("Level_" + i_update).GetComponent(typeof(SC_Main_Button_Level))).LevelUpdata();
 			}
 		}
 	}
@@ -372,10 +372,10 @@ public class SC_Main_Manager : MonoBehaviour
 	public virtual void  Group_H()
 	{
 		{
-			int i_group = (int)1;
+			int i_group = 1;
 			for (; i_group <= 5; i_group++)
 			{
-				((UIPanelAlpha)((GameObject)GameObject.Find(RuntimeServices.op_Addition("Group_", ((object)i_group)))).GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
+				((UIPanelAlpha)GameObject.Find("Group_" + i_group).GetComponent(typeof(UIPanelAlpha))).alpha = 0;
 			}
 		}
 	}
@@ -390,55 +390,55 @@ public class SC_Main_Manager : MonoBehaviour
 		if (this.group_Num == 3)
 		{
 			view_Switch_T = true;
-			((UIPanelAlpha)view_equip_H_Bullet.transform.Find("Label_Bullet").GetComponent(typeof(UIPanelAlpha))).alpha = (int)1;
-			((UIPanelAlpha)view_equip_H_Pendant01.transform.Find("Label_Pendant_1").GetComponent(typeof(UIPanelAlpha))).alpha = (int)1;
-			((UIPanelAlpha)view_equip_H_Pendant02.transform.Find("Label_Pendant_2").GetComponent(typeof(UIPanelAlpha))).alpha = (int)1;
-			((UIPanelAlpha)view_equip_V_Weapons.transform.Find("Label_Weapon").GetComponent(typeof(UIPanelAlpha))).alpha = (int)1;
+			((UIPanelAlpha)view_equip_H_Bullet.transform.Find("Label_Bullet").GetComponent(typeof(UIPanelAlpha))).alpha = 1;
+			((UIPanelAlpha)view_equip_H_Pendant01.transform.Find("Label_Pendant_1").GetComponent(typeof(UIPanelAlpha))).alpha = 1;
+			((UIPanelAlpha)view_equip_H_Pendant02.transform.Find("Label_Pendant_2").GetComponent(typeof(UIPanelAlpha))).alpha = 1;
+			((UIPanelAlpha)view_equip_V_Weapons.transform.Find("Label_Weapon").GetComponent(typeof(UIPanelAlpha))).alpha = 1;
 			// The weapon type is read from the encrypted data table and must be 1 to 5, or the
 			// Find below finds no matching object.
 			weapon_Type = UnityBuiltins.parseInt(DecryptString(UniDDatabaseCs.GetStringWhereColumnRowEquals(ddatabase, 2, 11)));
 			// Yields one frame before the loop that hides the entries.
 			yield return null;
 			{
-				int i_1 = (int)1;
+				int i_1 = 1;
 				for (; i_1 <= 5; i_1++)
 				{
-					((UIPanelAlpha)((GameObject)GameObject.Find(RuntimeServices.op_Addition("Pendant_1_Weapon_", ((object)i_1)))).GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
-					((UIPanelAlpha)((GameObject)GameObject.Find(RuntimeServices.op_Addition("Pendant_2_Weapon_", ((object)i_1)))).GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
-					((UIPanelAlpha)((GameObject)GameObject.Find(RuntimeServices.op_Addition("Bullet_Weapon_", ((object)i_1)))).GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
+					((UIPanelAlpha)GameObject.Find("Pendant_1_Weapon_" + i_1).GetComponent(typeof(UIPanelAlpha))).alpha = 0;
+					((UIPanelAlpha)GameObject.Find("Pendant_2_Weapon_" + i_1).GetComponent(typeof(UIPanelAlpha))).alpha = 0;
+					((UIPanelAlpha)GameObject.Find("Bullet_Weapon_" + i_1).GetComponent(typeof(UIPanelAlpha))).alpha = 0;
 				}
 			}
-			((UIPanelAlpha)((GameObject)GameObject.Find(RuntimeServices.op_Addition("Pendant_1_Weapon_", ((object)this.weapon_Type)))).GetComponent(typeof(UIPanelAlpha))).alpha = (int)1;
-			((UIPanelAlpha)((GameObject)GameObject.Find(RuntimeServices.op_Addition("Pendant_2_Weapon_", ((object)this.weapon_Type)))).GetComponent(typeof(UIPanelAlpha))).alpha = (int)1;
-			((UIPanelAlpha)((GameObject)GameObject.Find(RuntimeServices.op_Addition("Bullet_Weapon_", ((object)this.weapon_Type)))).GetComponent(typeof(UIPanelAlpha))).alpha = (int)1;
+			((UIPanelAlpha)GameObject.Find("Pendant_1_Weapon_" + this.weapon_Type).GetComponent(typeof(UIPanelAlpha))).alpha = 1;
+			((UIPanelAlpha)GameObject.Find("Pendant_2_Weapon_" + this.weapon_Type).GetComponent(typeof(UIPanelAlpha))).alpha = 1;
+			((UIPanelAlpha)GameObject.Find("Bullet_Weapon_" + this.weapon_Type).GetComponent(typeof(UIPanelAlpha))).alpha = 1;
 		}
 		else
 		{
 			if (this.view_Switch_T)
 			{
 				{
-					int i_2 = (int)1;
+					int i_2 = 1;
 					for (; i_2 <= 5; i_2++)
 					{
-						((UIPanelAlpha)((GameObject)GameObject.Find(RuntimeServices.op_Addition("Pendant_1_Weapon_", ((object)i_2)))).GetComponent(typeof(UIPanelAlpha))).alpha = (int)1;
-						((UIPanelAlpha)((GameObject)GameObject.Find(RuntimeServices.op_Addition("Pendant_2_Weapon_", ((object)i_2)))).GetComponent(typeof(UIPanelAlpha))).alpha = (int)1;
-						((UIPanelAlpha)((GameObject)GameObject.Find(RuntimeServices.op_Addition("Bullet_Weapon_", ((object)i_2)))).GetComponent(typeof(UIPanelAlpha))).alpha = (int)1;
+						((UIPanelAlpha)GameObject.Find("Pendant_1_Weapon_" + i_2).GetComponent(typeof(UIPanelAlpha))).alpha = 1;
+						((UIPanelAlpha)GameObject.Find("Pendant_2_Weapon_" + i_2).GetComponent(typeof(UIPanelAlpha))).alpha = 1;
+						((UIPanelAlpha)GameObject.Find("Bullet_Weapon_" + i_2).GetComponent(typeof(UIPanelAlpha))).alpha = 1;
 					}
 				}
 				this.view_Switch_T = false;
 			};
-			((UIPanelAlpha)view_equip_H_Bullet.transform.Find("Label_Bullet").GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
-			((UIPanelAlpha)view_equip_H_Pendant01.transform.Find("Label_Pendant_1").GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
-			((UIPanelAlpha)view_equip_H_Pendant02.transform.Find("Label_Pendant_2").GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
-			((UIPanelAlpha)view_equip_V_Weapons.transform.Find("Label_Weapon").GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
+			((UIPanelAlpha)view_equip_H_Bullet.transform.Find("Label_Bullet").GetComponent(typeof(UIPanelAlpha))).alpha = 0;
+			((UIPanelAlpha)view_equip_H_Pendant01.transform.Find("Label_Pendant_1").GetComponent(typeof(UIPanelAlpha))).alpha = 0;
+			((UIPanelAlpha)view_equip_H_Pendant02.transform.Find("Label_Pendant_2").GetComponent(typeof(UIPanelAlpha))).alpha = 0;
+			((UIPanelAlpha)view_equip_V_Weapons.transform.Find("Label_Weapon").GetComponent(typeof(UIPanelAlpha))).alpha = 0;
 		};
 		if (this.group_Num == 4)
 		{
-			((UIPanelAlpha)((GameObject)GameObject.Find("Label_Item")).GetComponent(typeof(UIPanelAlpha))).alpha = (int)1;
+			((UIPanelAlpha)GameObject.Find("Label_Item").GetComponent(typeof(UIPanelAlpha))).alpha = 1;
 		}
 		else
 		{
-			((UIPanelAlpha)((GameObject)GameObject.Find("Label_Item")).GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
+			((UIPanelAlpha)GameObject.Find("Label_Item").GetComponent(typeof(UIPanelAlpha))).alpha = 0;
 		};
 		if (this.group_Num == 1)
 		{
@@ -447,18 +447,18 @@ public class SC_Main_Manager : MonoBehaviour
 				// Waits one frame before showing the level group, which runs after Start has
 				// hidden it when this follows Main_SC2_Back_CL.
 				yield return null;
-				((UIPanelAlpha)((GameObject)GameObject.Find("Level_Group")).GetComponent(typeof(UIPanelAlpha))).alpha = (int)1;
-				((UIPanelAlpha)this.group.GetComponent(typeof(UIPanelAlpha))).alpha = (int)1;
+				((UIPanelAlpha)GameObject.Find("Level_Group").GetComponent(typeof(UIPanelAlpha))).alpha = 1;
+				((UIPanelAlpha)this.group.GetComponent(typeof(UIPanelAlpha))).alpha = 1;
 			}
 			else
 			{
-				((UIPanelAlpha)((GameObject)GameObject.Find("Level_Group")).GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
-				((UIPanelAlpha)this.group.GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
+				((UIPanelAlpha)GameObject.Find("Level_Group").GetComponent(typeof(UIPanelAlpha))).alpha = 0;
+				((UIPanelAlpha)this.group.GetComponent(typeof(UIPanelAlpha))).alpha = 0;
 			};
 		}
 		else
 		{
-			((UIPanelAlpha)((GameObject)GameObject.Find("Level_Group")).GetComponent(typeof(UIPanelAlpha))).alpha = (int)0;
+			((UIPanelAlpha)GameObject.Find("Level_Group").GetComponent(typeof(UIPanelAlpha))).alpha = 0;
 		};
 		yield break;
 	}

@@ -11,12 +11,12 @@ public class SM_destroyThisTimed : MonoBehaviour
 	public SM_destroyThisTimed()
 	{
 		// Seconds until this object is removed; set it before Start runs.
-		this.destroyTime = (int)5;
+		this.destroyTime = 5;
 	}
 	
 	public virtual void  Start()
 	{
-		Destroy((UnityEngine.Object)this.gameObject, (float)this.destroyTime);
+		Destroy(this.gameObject, this.destroyTime);
 	}
 	
 	public virtual void  Update()
