@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -232,15 +231,15 @@ public class GameManage : MonoBehaviour
 		level_Rating_ddatabase = (TextAsset)Resources.Load("Data/Level_Rating");
 		level_P_Finish_ddatabase = (TextAsset)Resources.Load("Data/LEVEL_P_Finish");
 		weapon_ddatabase = (TextAsset)Resources.Load("Data/WEAPONS_Unlock");
-		for (int num = 1; num <= 5; num++)
+		for (int i = 1; i <= 5; i++)
 		{
 			// These arrays are indexed by weapon number minus one. Each must already have at least
 			// 5 slots in the inspector, or the assignment throws. Resource paths get the suffixes
 			// 1 to 5, for example "Data/Range_Card_Weapon_3".
-			pendant_1_ddatabase[num - 1] = (TextAsset)Resources.Load(RuntimeServices.op_Addition("Data/PENDANT_1_Unlock_Weapon_", num));
-			pendant_2_ddatabase[num - 1] = (TextAsset)Resources.Load(RuntimeServices.op_Addition("Data/PENDANT_2_Unlock_Weapon_", num));
-			bullet_ddatabase[num - 1] = (TextAsset)Resources.Load(RuntimeServices.op_Addition("Data/Bullet_1_Unlock_Weapon_", num));
-			range_Card_ddatabase[num - 1] = (TextAsset)Resources.Load(RuntimeServices.op_Addition("Data/Range_Card_Weapon_", num));
+			pendant_1_ddatabase[i - 1] = (TextAsset)Resources.Load("Data/PENDANT_1_Unlock_Weapon_" + i);
+			pendant_2_ddatabase[i - 1] = (TextAsset)Resources.Load("Data/PENDANT_2_Unlock_Weapon_" + i);
+			bullet_ddatabase[i - 1] = (TextAsset)Resources.Load("Data/Bullet_1_Unlock_Weapon_" + i);
+			range_Card_ddatabase[i - 1] = (TextAsset)Resources.Load("Data/Range_Card_Weapon_" + i);
 		}
 		// This must run before the sight and bullet are picked. It sets weapon_Num, pendant_1_Num
 		// and bullet_Num from saved data. If weapon_Num is outside 1..5, no branch matches and
@@ -369,7 +368,7 @@ public class GameManage : MonoBehaviour
 		// chosen bullet. That array must hold at least 25 values.
 		for (int l = 0; l <= 24; l++)
 		{
-			text = RuntimeServices.op_Addition(text, RuntimeServices.op_Addition(((Bullet_Ray_G)main_Bullet.GetComponent(typeof(Bullet_Ray_G))).mil_H[l], "\n"));
+			text = text + ((Bullet_Ray_G)main_Bullet.GetComponent(typeof(Bullet_Ray_G))).mil_H[l] + "\n";
 		}
 		((UILabel)rangeCard_Label_Mil.GetComponent(typeof(UILabel))).text = text;
 		// The wind: one force from windList, blowing to the right (1) or the left (-1).
@@ -547,7 +546,7 @@ public class GameManage : MonoBehaviour
 		{
 			if (UnityBuiltins.parseInt(DecryptString(UniDDatabaseCs.GetStringWhereColumnRowEquals(pendant_1_ddatabase[weapon_Num - 1], 3, i))) == 1)
 			{
-				Debug.Log(RuntimeServices.op_Addition("pendant_1_Num Index = ", i));
+				Debug.Log("pendant_1_Num Index = " + i);
 				pendant_1_Num = i + 1;
 			}
 		}
@@ -555,7 +554,7 @@ public class GameManage : MonoBehaviour
 		{
 			if (UnityBuiltins.parseInt(DecryptString(UniDDatabaseCs.GetStringWhereColumnRowEquals(pendant_2_ddatabase[weapon_Num - 1], 3, j))) == 1)
 			{
-				Debug.Log(RuntimeServices.op_Addition("pendant_2_Num Index = ", j));
+				Debug.Log("pendant_2_Num Index = " + j);
 				pendant_2_Num = j + 1;
 			}
 		}
@@ -563,7 +562,7 @@ public class GameManage : MonoBehaviour
 		{
 			if (UnityBuiltins.parseInt(DecryptString(UniDDatabaseCs.GetStringWhereColumnRowEquals(bullet_ddatabase[weapon_Num - 1], 3, k))) == 1)
 			{
-				Debug.Log(RuntimeServices.op_Addition("bullet_Num Index = ", k));
+				Debug.Log("bullet_Num Index = " + k);
 				bullet_Num = k + 1;
 			}
 		}
@@ -596,7 +595,7 @@ public class GameManage : MonoBehaviour
 		{
 			// Level progress and rating are written only when the mission is complete, so a failed
 			// run keeps the earlier results.
-			UniDDatabaseCs.SetStringWhereColumnRowEquals(level_P_Finish_ddatabase, 2, level_Num - 1, EncryptString(RuntimeServices.op_Addition(level_Point_F, string.Empty)));
+			UniDDatabaseCs.SetStringWhereColumnRowEquals(level_P_Finish_ddatabase, 2, level_Num - 1, EncryptString(level_Point_F + string.Empty));
 			UniDDatabaseCs.SetIntWhereColumnRowEquals(level_Rating_ddatabase, level_Point + 1, level_Num - 1, rating_lv);
 			Debug.Log("Update Level_P_Finish!!!");
 		}

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
 using UnityScript.Lang;
 
 /// <summary>
@@ -68,7 +67,7 @@ public class GameScores : MonoBehaviour
 		Current_Scores.transform.localPosition = new Vector3(0, 0, 0);
 		Current_Scores.transform.localScale = new Vector3(1, 1, 1);
 
-		Current_Scores.GetComponent<UILabel>().text = RuntimeServices.op_Addition(scores_c, string.Empty);
+		Current_Scores.GetComponent<UILabel>().text = scores_c + string.Empty;
 
 		Color Current_Scores_Color = Current_Scores.GetComponent<UILabel>().color;
 		Current_Scores_Color.a = 1;

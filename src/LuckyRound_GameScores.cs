@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Boo.Lang.Runtime;
 
 [System.Serializable]
 public class LuckyRound_GameScores : MonoBehaviour
@@ -209,7 +208,7 @@ public class LuckyRound_GameScores : MonoBehaviour
 		Current_Scores.transform.localPosition = new Vector3(0, 0, 0);
 		Current_Scores.transform.localScale = new Vector3(1, 1, 1);
 		
-		Current_Scores.GetComponent<UILabel>().text = RuntimeServices.op_Addition(gold_c, string.Empty);
+		Current_Scores.GetComponent<UILabel>().text = gold_c + string.Empty;
 		
 		Color Current_Scores_Color;
 		Current_Scores_Color = Current_Scores.GetComponent<UILabel>().color;
@@ -220,7 +219,7 @@ public class LuckyRound_GameScores : MonoBehaviour
 			StartCoroutine(Current_Scores.GetComponent<LuckyRound_GetGold>().LuckRound_AddGold(mission_Prefab.GetComponent<LuckyRound_Mission>().add_Gold));
 		
 		// This prints the pool before SetGold adds this win.
-		print(RuntimeServices.op_Addition("Gold: ", gold));
+		print("Gold: " + gold);
 
 		SetGold(gold_c);
 	}

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Boo.Lang.Runtime;
 
 [System.Serializable]
 public class LuckyRound_GetGold : MonoBehaviour
@@ -35,7 +34,7 @@ public class LuckyRound_GetGold : MonoBehaviour
 		Current_Scores.transform.localPosition = new Vector3(0, 0, 0);
 		Current_Scores.transform.localScale = new Vector3(1, 1, 1);
 		
-		Current_Scores.GetComponent<UILabel>().text = RuntimeServices.op_Addition(correct, string.Empty);
+		Current_Scores.GetComponent<UILabel>().text = correct + string.Empty;
 		
 		Color Current_Scores_Color;
 		Current_Scores_Color = Current_Scores.GetComponent<UILabel>().color;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Boo.Lang.Runtime;
 
 [System.Serializable]
 public class LuckyRound_Mission : MonoBehaviour
@@ -100,9 +99,9 @@ public class LuckyRound_Mission : MonoBehaviour
 		gameOver_UI.GetComponent<UIPanelAlpha>().alpha = 1;
 		Select_Obbs_Panel_Hide();
 		Round_Buttion_Hide();
-		label_TotalRound_Detail.GetComponent<UILabel>().text = RuntimeServices.op_Addition(round, string.Empty);
-		label_TotalSpend_Detail.GetComponent<UILabel>().text = RuntimeServices.op_Addition(spend, string.Empty);
-		label_TotalGold_Detail.GetComponent<UILabel>().text = RuntimeServices.op_Addition(gold, string.Empty);
+		label_TotalRound_Detail.GetComponent<UILabel>().text = round + string.Empty;
+		label_TotalSpend_Detail.GetComponent<UILabel>().text = spend + string.Empty;
+		label_TotalGold_Detail.GetComponent<UILabel>().text = gold + string.Empty;
 	}
 
 	public virtual void Round_Buttion_Show()
@@ -113,7 +112,7 @@ public class LuckyRound_Mission : MonoBehaviour
 		// The next-round label shows round × 200; round 3 shows 600. At round 0 the label is left
 		// as it was. This only sets text and does not change add_Gold.
 		if (round > 0)
-			GetComponent<LuckyRound_Level_CL>().main_AddGold_Label.GetComponent<UILabel>().text = RuntimeServices.op_Addition((round * 200), string.Empty);;
+			GetComponent<LuckyRound_Level_CL>().main_AddGold_Label.GetComponent<UILabel>().text = (round * 200) + string.Empty;
 		
 	}
 

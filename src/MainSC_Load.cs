@@ -7,7 +7,6 @@ using System.Runtime.Serialization.Json;
 
 
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 
 [Serializable]

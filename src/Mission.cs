@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Sits on GameMission. Counts the mission's shots, hits, score and gold, and ends the mission:
@@ -100,9 +99,9 @@ public class Mission : MonoBehaviour
 			label_MissionState_Detail.GetComponent<UILabel>().text = complete ? "Mission Complete" : "Mission Failed";
 		else
 			label_MissionState_Detail.GetComponent<UILabel>().text = complete ? "任务完成" : "任务失败";
-		label_Scores_Detail.GetComponent<UILabel>().text = RuntimeServices.op_Addition(scores, string.Empty);
+		label_Scores_Detail.GetComponent<UILabel>().text = scores + string.Empty;
 		label_HitTimes_Detail.GetComponent<UILabel>().text = hitTimes + " / " + shotFired;
-		label_Gold_Detail.GetComponent<UILabel>().text = RuntimeServices.op_Addition(gold, string.Empty);
+		label_Gold_Detail.GetComponent<UILabel>().text = gold + string.Empty;
 		label_Rating_Detail.GetComponent<UILabel>().text = "DCBAS".Substring(gm.rating_lv - 1, 1);
 	}
 

@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Collections;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityScript.Lang;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 
 [System.Serializable]
 public class SC_Main_Manager : MonoBehaviour
