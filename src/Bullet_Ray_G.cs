@@ -136,11 +136,11 @@ public class Bullet_Ray_G : MonoBehaviour {
 
 		if (dist > 100) {
 			float angle_ray_y = -moveY / moveZ * 50;
-			Quaternion ai1 = ray_Prefab.transform.localRotation;
-			Vector3 angle1 = ai1.eulerAngles;
-			angle1.x = angle_ray_y;
-			ai1.eulerAngles = angle1;
-			ray_Prefab.transform.localRotation = ai1;
+			Quaternion ray_Rotation = ray_Prefab.transform.localRotation;
+			Vector3 ray_Angles = ray_Rotation.eulerAngles;
+			ray_Angles.x = angle_ray_y;
+			ray_Rotation.eulerAngles = ray_Angles;
+			ray_Prefab.transform.localRotation = ray_Rotation;
 		}
 
 		// Creates the vector

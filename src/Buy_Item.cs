@@ -129,8 +129,8 @@ public class Buy_Item : MonoBehaviour {
 			yield return null;
 			if(!ifHave_T){
 				for(int n = 0;n <= 11;n++){
-					var n_i = UniDDatabaseCs.GetIntWhereColumnRowEquals (ddatabase_BackPack_Data, 1, n);
-					if(n_i == 0) {
+					var slot_Index = UniDDatabaseCs.GetIntWhereColumnRowEquals (ddatabase_BackPack_Data, 1, n);
+					if(slot_Index == 0) {
 						UniDDatabaseCs.SetStringWhereColumnRowEquals (ddatabase_BackPack_Data, 0, n, EncryptString(item_ID));
 						UniDDatabaseCs.SetStringWhereColumnRowEquals (ddatabase_BackPack_Data, 2, n, EncryptString(item_N+""));
 						item_index = n;
@@ -138,11 +138,11 @@ public class Buy_Item : MonoBehaviour {
 					}
 				}
 				for(int i = 1;i <= 12;i++){
-					GameObject i_i = GameObject.Find ("Backpack_Item_"+i);
-					if(i_i.GetComponent<BackPack>().item_Index_Name == string.Empty){
-						i_i.GetComponent<BackPack>().item_Index = item_index;
-						i_i.GetComponent<BackPack>().item_index_T = true;
-						i_i.GetComponent<BackPack>().item_isenabled = true;
+					GameObject backpack_Slot = GameObject.Find ("Backpack_Item_"+i);
+					if(backpack_Slot.GetComponent<BackPack>().item_Index_Name == string.Empty){
+						backpack_Slot.GetComponent<BackPack>().item_Index = item_index;
+						backpack_Slot.GetComponent<BackPack>().item_index_T = true;
+						backpack_Slot.GetComponent<BackPack>().item_isenabled = true;
 						UniDDatabaseCs.SetIntWhereColumnRowEquals (ddatabase_BackPack_Data, 1, item_index,i);
 						break;
 					}

@@ -74,9 +74,9 @@ public class Target_Move : MonoBehaviour {
         // moves.
         mesh_collider = transform.GetComponentsInChildren(typeof(Collider));
 
-        foreach (Collider uaa in mesh_collider)
+        foreach (Collider part_Collider in mesh_collider)
         {
-            uaa.enabled = false;
+            part_Collider.enabled = false;
         }
 
         
@@ -303,17 +303,17 @@ public class Target_Move : MonoBehaviour {
 
     public void Collider_False()
     {
-        foreach (Collider uaa in mesh_collider)
+        foreach (Collider part_Collider in mesh_collider)
         {
-            uaa.enabled = false;
+            part_Collider.enabled = false;
         }
     }
 
     public void Collider_True()
     {
-        foreach (Collider uaa in mesh_collider)
+        foreach (Collider part_Collider in mesh_collider)
         {
-            uaa.enabled = true;
+            part_Collider.enabled = true;
         }
     }
 }
