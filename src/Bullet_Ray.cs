@@ -54,8 +54,8 @@ public virtual void Update (){
 	Vector3 raycastStart = transform.position + transform.TransformDirection(Vector3.forward) * -20;
 	float raySize = 0.25f; RaycastHit hit;
 
-    // Only layer 10 is tested.
-    if (Physics.SphereCast (raycastStart, raySize, fwd, out hit, 20, 1 << 10)) {
+    // Only the Ranges layer is tested.
+    if (Physics.SphereCast (raycastStart, raySize, fwd, out hit, 20, LayerMask.GetMask("Ranges"))) {
 		GameObject hitPoint = Instantiate(hitPoint_Prefab, hit.point, Quaternion.FromToRotation(Vector3.up, hit.normal)) as GameObject;
 		GameObject hitPointP = Instantiate(hitPoint_Prefab_P_Prefab, hit.point, Quaternion.FromToRotation(Vector3.up, hit.normal)) as GameObject;
 		GameObject b = Instantiate(bullet_HitEffect_Prefab, hit.point, this.transform.rotation) as GameObject;

@@ -201,7 +201,7 @@ public class Bullet_Ray_G : MonoBehaviour {
 								Debug.Log ("Hit " + hitDown.collider.name + " at " + dist + " M");
 								Debug.Log ("Hit " + hitDown.transform.root);
 
-								if (hitDown.collider.gameObject.layer == 13) {
+								if (hitDown.collider.gameObject.layer == LayerMask.NameToLayer("Enemies")) {
 									StartCoroutine (HitX ());
 									effect_bullet.GetComponent<ParticleSystem> ().startColor = new Vector4 (0.75f, 0.0f, 0.0f, 1.0f);
 								}

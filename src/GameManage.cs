@@ -225,7 +225,7 @@ public class GameManage : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		sc_Loading_UI = GameObject.Find("Loading_UI");
 		ddatabase = (TextAsset)Resources.Load("Data/DATA_Data");
 		level_Rating_ddatabase = (TextAsset)Resources.Load("Data/Level_Rating");
@@ -515,7 +515,7 @@ public class GameManage : MonoBehaviour
 		play_Time += Time.deltaTime;
 		// This is checked once per frame and the threshold only moves up by 10. After a long frame
 		// hitch it saves once and catches up over the following frames, so it never loops here.
-		if (play_Time > (float)play_Time_i)
+		if (play_Time > play_Time_i)
 		{
 			play_Time_i += 10;
 			Updata_Timer();
@@ -570,7 +570,7 @@ public class GameManage : MonoBehaviour
 
 	public virtual void Update_data()
 	{
-		StartCoroutine_Auto(((Menu_UI)GameObject.Find("GameOver_UI/MissionState_UI/Quit").GetComponent(typeof(Menu_UI))).QuitGame());
+		StartCoroutine(((Menu_UI)GameObject.Find("GameOver_UI/MissionState_UI/Quit").GetComponent(typeof(Menu_UI))).QuitGame());
 	}
 
 	public virtual IEnumerator Update_UniDDatabase()

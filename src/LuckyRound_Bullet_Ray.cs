@@ -18,7 +18,7 @@ public class LuckyRound_Bullet_Ray : MonoBehaviour {
 	public float scan_W = 1.085f;
 	public  float timefly;
 	public  float dist;
-	// Until the downward ray meets layer 12, the ground counts as out of its 1000-unit reach.
+	// Until the downward ray meets the Terrain layer, the ground counts as out of its 1000-unit reach.
 	public  float dToG = 1000;
 	public float moveX;
 	public  float moveY;
@@ -76,10 +76,10 @@ public class LuckyRound_Bullet_Ray : MonoBehaviour {
 		
 		dist = Vector3.Distance(cam.transform.position, transform.position)/2;
 		RaycastHit hit2 = new RaycastHit();
-		if(Physics.Raycast(transform.position, -Vector3.up, out hit2, 1000, (1 << 12))) {
+		if(Physics.Raycast(transform.position, -Vector3.up, out hit2, 1000, LayerMask.GetMask("Terrain"))) {
 			dToG = hit2.distance;
 		}
-		// Once the bullet is within 1 unit of the layer-12 surface below, it is removed almost at
+		// Once the bullet is within 1 unit of the Terrain surface below, it is removed almost at
 		// once.
 		if(dToG <= 1) Destroy( gameObject, 0.01f);
 		
@@ -112,7 +112,7 @@ public class LuckyRound_Bullet_Ray : MonoBehaviour {
 	if(destroy_T == false){	
 
 		// hit_T blocks a second hit from being handled while one is being processed.
-		if (Physics.SphereCast(origin, radius, forward, out hit, 50, ((1 << 12) | (1 << 10)|(1 << 13)))&& hit_T == false){
+		if (Physics.SphereCast(origin, radius, forward, out hit, 50, LayerMask.GetMask("Terrain", "Ranges", "Enemies"))&& hit_T == false){
 			
 			hit_i = 0;
 			foreach(Transform x in hit_Targets){

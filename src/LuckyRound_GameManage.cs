@@ -133,9 +133,8 @@ public class LuckyRound_GameManage : MonoBehaviour {
 
 	public virtual void Awake () {
 		
-		// A value of -1 equals SleepTimeout.NeverSleep, so the screen stays on while the player
-		// holds aim and steers by tilt.
-		Screen.sleepTimeout = -1;
+		// The screen stays on while the player holds aim and steers by tilt.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		sc_Loading_UI = GameObject.Find("Loading_UI");
 		
 			ddatabase = Resources.Load("Data/DATA_Data") as TextAsset;

@@ -67,8 +67,8 @@ public class SC_Main_Manager : MonoBehaviour
 	
 	public virtual void  Start()
 	{
-		// A negative timeout keeps the screen from sleeping while the menu is open.
-		Screen.sleepTimeout = -1;
+		// The screen does not sleep while the menu is open.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		//Init
 		noteBook = GameObject.Find("NoteBook");
 		ddatabase = (TextAsset)Resources.Load("Data/DATA_Data");
@@ -266,7 +266,7 @@ public class SC_Main_Manager : MonoBehaviour
 					// The title back collider stays off until the logo logic turns it on again in
 					// Main_SC1_Back_CL.
 					main_SC_back.collider.enabled = false;
-					this.StartCoroutine_Auto(this.Main_Back_Anima());
+					this.StartCoroutine(this.Main_Back_Anima());
 					this.back_T = false;
 				};
 				if (!(this.ChangeSCTime >= 1) && this.ChangeSC_B_T)
@@ -299,7 +299,7 @@ public class SC_Main_Manager : MonoBehaviour
 			this.levelIn_T = false;
 		}
 		Level_H();
-		this.StartCoroutine_Auto(this.View_H());
+		this.StartCoroutine(this.View_H());
 		Group_H();
 		// Only the chosen group panel is shown again after all five are hidden; group 1 also
 		// refreshes its level buttons.
@@ -308,7 +308,7 @@ public class SC_Main_Manager : MonoBehaviour
 		if (this.group_Num == 1)
 		{
 			((UIPanelAlpha)this.group.GetComponent(typeof(UIPanelAlpha))).alpha = 1;
-			this.StartCoroutine_Auto(this.Level_update());
+			this.StartCoroutine(this.Level_update());
 		};
 	}
 	
@@ -324,7 +324,7 @@ public class SC_Main_Manager : MonoBehaviour
 			Group_H();
 			this.group_Num = 1;
 			this.group = GameObject.Find("Group_" + this.group_Num);
-			this.StartCoroutine_Auto(this.View_H());
+			this.StartCoroutine(this.View_H());
 		}
 		else
 		{
@@ -332,7 +332,7 @@ public class SC_Main_Manager : MonoBehaviour
 			{
 				this.startGame_T = true;
 				((UIPanelAlpha)GameObject.Find("Level_Group").GetComponent(typeof(UIPanelAlpha))).alpha = 1;
-				this.StartCoroutine_Auto(this.Level_update());
+				this.StartCoroutine(this.Level_update());
 			};
 			this.levelIn_T = false;
 			Level_H();

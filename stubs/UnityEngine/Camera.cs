@@ -40,4 +40,6 @@ namespace UnityEngine
 		public static int height { get { return 640; } }
 		public static int sleepTimeout;
 	}
+
+	public static class SleepTimeout { public const int NeverSleep = -1; }
 }

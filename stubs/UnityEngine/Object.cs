@@ -113,7 +113,6 @@ namespace UnityEngine
 	{
 		[NonSerialized] internal bool awoken, started;
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
 		public static void print(object message) { Debug.Log(message); }
 	}
 }

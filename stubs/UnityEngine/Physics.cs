@@ -105,5 +105,7 @@ namespace UnityEngine
 				if (layers.TryGetValue(name, out int layer)) mask |= 1 << layer;
 			return mask;
 		}
+
+		public static int NameToLayer(string layerName) { return layers.TryGetValue(layerName, out int layer) ? layer : -1; }
 	}
 }
