@@ -120,7 +120,7 @@ public class SC_Main_Manager : MonoBehaviour
 		if (GameObject.Find("Loading_UI"))
 		{
 			((UIPanelAlpha)GameObject.Find("Loading_UI").GetComponent(typeof(UIPanelAlpha))).alpha = 0;
-		};
+		}
 		// Coming back from gameplay, GameNotes decides whether the intro fade is skipped and
 		// whether to open the level list straight away; in_main is cleared so this happens once.
 		if (noteBook)
@@ -131,8 +131,8 @@ public class SC_Main_Manager : MonoBehaviour
 				this.startGame_T = true;
 				this.Main_SC2_Back_CL();
 				((GameNotes)noteBook.GetComponent(typeof(GameNotes))).in_main = false;
-			};
-		};
+			}
+		}
 	}
 	
 	public virtual void  Update()
@@ -151,7 +151,7 @@ public class SC_Main_Manager : MonoBehaviour
 			if (!(this.logo_i_i > 0.25f))
 			{
 				this.logo_i_i = this.logo_i_i + (0.075f * Time.deltaTime);
-			};
+			}
 			// Once ready_go_T is set (here or from GameNotes.quit_Game_T in Start) the logo stops
 			// fading and the back collider turns on, so a returning player skips the intro fade.
 			if (!(this.logo_i >= 1) && !this.ready_go_T)
@@ -162,7 +162,7 @@ public class SC_Main_Manager : MonoBehaviour
 			{
 				this.ready_go_T = true;
 				main_SC_back.collider.enabled = true;
-			};
+			}
 			this.logo.GetComponent<UITexture>().color = new Color(this.logo.GetComponent<UITexture>().color.r, this.logo.GetComponent<UITexture>().color.g, this.logo.GetComponent<UITexture>().color.b, this.logo_i);
 			this.button_04.GetComponent<UILabel>().color = new Color(this.button_04.GetComponent<UILabel>().color.r, this.button_04.GetComponent<UILabel>().color.g, this.button_04.GetComponent<UILabel>().color.b, this.i);
 			// After the logo is fully shown, the touch prompt alpha i bounces between 0 and 1 at
@@ -179,7 +179,7 @@ public class SC_Main_Manager : MonoBehaviour
 				else
 				{
 					this.i_T = true;
-				};
+				}
 				if (!(this.i >= 1) && this.i_T)
 				{
 					this.i = this.i + (1 * Time.deltaTime);
@@ -187,9 +187,9 @@ public class SC_Main_Manager : MonoBehaviour
 				else
 				{
 					this.i_T = false;
-				};
-			};
-		};
+				}
+			}
+		}
 	}
 	
 	/// <summary>
@@ -234,13 +234,13 @@ public class SC_Main_Manager : MonoBehaviour
 					// The buttons are put back at the positions saved in Start, undoing the
 					// offsets that Main_Back_Anima adds with MoveAdd, so repeated round trips do
 					// not drift.
-					this.button_01.transform.localPosition = new Vector3(this.button_01_pos.x, this.button_01_pos.y, this.button_01_pos.z);
-					this.button_02.transform.localPosition = new Vector3(this.button_02_pos.x, this.button_02_pos.y, this.button_02_pos.z);
-					this.button_03.transform.localPosition = new Vector3(this.button_03_pos.x, this.button_03_pos.y, this.button_03_pos.z);
-					this.button_05.transform.localPosition = new Vector3(this.button_05_pos.x, this.button_05_pos.y, this.button_05_pos.z);
-					this.button_06.transform.localPosition = new Vector3(this.button_06_pos.x, this.button_06_pos.y, this.button_06_pos.z);
+					this.button_01.transform.localPosition = this.button_01_pos;
+					this.button_02.transform.localPosition = this.button_02_pos;
+					this.button_03.transform.localPosition = this.button_03_pos;
+					this.button_05.transform.localPosition = this.button_05_pos;
+					this.button_06.transform.localPosition = this.button_06_pos;
 					this.back_T = true;
-				};
+				}
 				if (!(this.ChangeSCTime >= 1) && !this.ChangeSC_B_T)
 				{
 					this.ChangeSCTime = this.ChangeSCTime + (10 * Time.deltaTime);
@@ -249,12 +249,12 @@ public class SC_Main_Manager : MonoBehaviour
 				else if (!(this.ChangeSCTime < 1))
 				{
 					this.ChangeSC_B_T = true;
-				};
+				}
 				if (!(this.ChangeSCTime <= 0) && this.ChangeSC_B_T)
 				{
 					this.ChangeSCTime = this.ChangeSCTime - (10 * Time.deltaTime);
 					((UIPanelAlpha)this.main_SC_02.GetComponent(typeof(UIPanelAlpha))).alpha = ((UIPanelAlpha)this.main_SC_02.GetComponent(typeof(UIPanelAlpha))).alpha + (10 * Time.deltaTime);
-				};
+				}
 			}
 			else
 			{
@@ -268,7 +268,7 @@ public class SC_Main_Manager : MonoBehaviour
 					main_SC_back.collider.enabled = false;
 					this.StartCoroutine(this.Main_Back_Anima());
 					this.back_T = false;
-				};
+				}
 				if (!(this.ChangeSCTime >= 1) && this.ChangeSC_B_T)
 				{
 					this.ChangeSCTime = this.ChangeSCTime + (10 * Time.deltaTime);
@@ -277,14 +277,14 @@ public class SC_Main_Manager : MonoBehaviour
 				else if (!(this.ChangeSCTime < 1))
 				{
 					this.ChangeSC_B_T = false;
-				};
+				}
 				if (!(this.ChangeSCTime <= 0) && !this.ChangeSC_B_T)
 				{
 					this.ChangeSCTime = this.ChangeSCTime - (10 * Time.deltaTime);
 					((UIPanelAlpha)this.main_SC_01.GetComponent(typeof(UIPanelAlpha))).alpha = ((UIPanelAlpha)this.main_SC_01.GetComponent(typeof(UIPanelAlpha))).alpha + (10 * Time.deltaTime);
-				};
-			};
-		};
+				}
+			}
+		}
 	}
 	
 	/// <summary>
@@ -309,7 +309,7 @@ public class SC_Main_Manager : MonoBehaviour
 		{
 			((UIPanelAlpha)this.group.GetComponent(typeof(UIPanelAlpha))).alpha = 1;
 			this.StartCoroutine(this.Level_update());
-		};
+		}
 	}
 	
 	/// <summary>
@@ -333,10 +333,10 @@ public class SC_Main_Manager : MonoBehaviour
 				this.startGame_T = true;
 				((UIPanelAlpha)GameObject.Find("Level_Group").GetComponent(typeof(UIPanelAlpha))).alpha = 1;
 				this.StartCoroutine(this.Level_update());
-			};
+			}
 			this.levelIn_T = false;
 			Level_H();
-		};
+		}
 	}
 	
 	public virtual void  Level_H()
@@ -423,12 +423,12 @@ public class SC_Main_Manager : MonoBehaviour
 					}
 				}
 				this.view_Switch_T = false;
-			};
+			}
 			((UIPanelAlpha)view_equip_H_Bullet.transform.Find("Label_Bullet").GetComponent(typeof(UIPanelAlpha))).alpha = 0;
 			((UIPanelAlpha)view_equip_H_Pendant01.transform.Find("Label_Pendant_1").GetComponent(typeof(UIPanelAlpha))).alpha = 0;
 			((UIPanelAlpha)view_equip_H_Pendant02.transform.Find("Label_Pendant_2").GetComponent(typeof(UIPanelAlpha))).alpha = 0;
 			((UIPanelAlpha)view_equip_V_Weapons.transform.Find("Label_Weapon").GetComponent(typeof(UIPanelAlpha))).alpha = 0;
-		};
+		}
 		if (this.group_Num == 4)
 		{
 			((UIPanelAlpha)GameObject.Find("Label_Item").GetComponent(typeof(UIPanelAlpha))).alpha = 1;
@@ -436,7 +436,7 @@ public class SC_Main_Manager : MonoBehaviour
 		else
 		{
 			((UIPanelAlpha)GameObject.Find("Label_Item").GetComponent(typeof(UIPanelAlpha))).alpha = 0;
-		};
+		}
 		if (this.group_Num == 1)
 		{
 			if (this.startGame_T)
@@ -451,12 +451,12 @@ public class SC_Main_Manager : MonoBehaviour
 			{
 				((UIPanelAlpha)GameObject.Find("Level_Group").GetComponent(typeof(UIPanelAlpha))).alpha = 0;
 				((UIPanelAlpha)this.group.GetComponent(typeof(UIPanelAlpha))).alpha = 0;
-			};
+			}
 		}
 		else
 		{
 			((UIPanelAlpha)GameObject.Find("Level_Group").GetComponent(typeof(UIPanelAlpha))).alpha = 0;
-		};
+		}
 		yield break;
 	}
 	
