@@ -120,18 +120,18 @@ public class Round_Dice : MonoBehaviour
 		{
 			round_Go_Timer -= Time.deltaTime;
 			random_Round_Sp = random_Round_Sp_i;
-			float q1 = round_main.transform.rotation.eulerAngles.z - random_Round_Sp * Time.deltaTime;
-			Quaternion q = round_main.transform.rotation;
-			Vector3 v = q.eulerAngles;
-			v.z = q1;
-			q.eulerAngles = v;
-			round_main.transform.rotation = q;
-			float q2 = round_Center.transform.rotation.eulerAngles.z + random_Round_Sp * Time.deltaTime;
-			Quaternion q3 = round_Center.transform.rotation;
-			Vector3 v2 = q3.eulerAngles;
-			v2.z = q2;
-			q3.eulerAngles = v2;
-			round_Center.transform.rotation = q3;
+			float main_Z = round_main.transform.rotation.eulerAngles.z - random_Round_Sp * Time.deltaTime;
+			Quaternion main_Rotation = round_main.transform.rotation;
+			Vector3 main_Angles = main_Rotation.eulerAngles;
+			main_Angles.z = main_Z;
+			main_Rotation.eulerAngles = main_Angles;
+			round_main.transform.rotation = main_Rotation;
+			float center_Z = round_Center.transform.rotation.eulerAngles.z + random_Round_Sp * Time.deltaTime;
+			Quaternion center_Rotation = round_Center.transform.rotation;
+			Vector3 center_Angles = center_Rotation.eulerAngles;
+			center_Angles.z = center_Z;
+			center_Rotation.eulerAngles = center_Angles;
+			round_Center.transform.rotation = center_Rotation;
 		}
 		// Once the timer runs out, Round_Go_Stop clears round_Go_T, so this block runs only once.
 		if ((round_Go_Timer <= 0) && round_Go_T)
@@ -159,18 +159,18 @@ public class Round_Dice : MonoBehaviour
 		{
 			random_Round_Sp_i -= random_Round_Sp_n * Time.deltaTime;
 			random_Round_Sp = random_Round_Sp_i;
-			float q4 = round_main.transform.rotation.eulerAngles.z - random_Round_Sp * Time.deltaTime;
-			Quaternion q5 = round_main.transform.rotation;
-			Vector3 v3 = q5.eulerAngles;
-			v3.z = q4;
-			q5.eulerAngles = v3;
-			round_main.transform.rotation = q5;
-			float q6 = round_Center.transform.rotation.eulerAngles.z + random_Round_Sp * Time.deltaTime;
-			Quaternion q7 = round_Center.transform.rotation;
-			Vector3 v4 = q7.eulerAngles;
-			v4.z = q6;
-			q7.eulerAngles = v4;
-			round_Center.transform.rotation = q7;
+			float main_Z = round_main.transform.rotation.eulerAngles.z - random_Round_Sp * Time.deltaTime;
+			Quaternion main_Rotation = round_main.transform.rotation;
+			Vector3 main_Angles = main_Rotation.eulerAngles;
+			main_Angles.z = main_Z;
+			main_Rotation.eulerAngles = main_Angles;
+			round_main.transform.rotation = main_Rotation;
+			float center_Z = round_Center.transform.rotation.eulerAngles.z + random_Round_Sp * Time.deltaTime;
+			Quaternion center_Rotation = round_Center.transform.rotation;
+			Vector3 center_Angles = center_Rotation.eulerAngles;
+			center_Angles.z = center_Z;
+			center_Rotation.eulerAngles = center_Angles;
+			round_Center.transform.rotation = center_Rotation;
 		}
 		if (!(random_Round_Sp_i > 0))
 			round_End_Go_T = false;
