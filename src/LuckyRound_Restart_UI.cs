@@ -65,7 +65,7 @@ public class LuckyRound_Restart_UI : MonoBehaviour
 		
 		// The label is cleared directly, because Round_Buttion_Show leaves it untouched while
 		// round is 0.
-		gameMission.GetComponent<LuckyRound_Level_CL>().main_AddGold_Label.GetComponent<UILabel>().text = 0 + string.Empty;
+		gameMission.GetComponent<LuckyRound_Level_CL>().main_AddGold_Label.GetComponent<UILabel>().text = "0";
 	}
 
 }
